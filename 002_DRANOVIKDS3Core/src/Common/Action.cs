@@ -1,0 +1,7 @@
+namespace DRANOVIK.DS3.Core.Common
+{
+    /// <summary>
+    /// A parameterless callback without a return value.
+    /// </summary>
+    public delegate void Action();
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Telerik.WinControls.Docking
+{
+	/// <summary>
+	/// Default is zero, so it matches no flag and means no state has been set.
+	/// </summary>
+	[System.Flags]
+	public enum DockState
+	{
+		Floating			= 0x0001,
+		Docked				= 0x0002,
+		TabbedDocument		= 0x0004,
+		AutoHide			= 0x0008,
+		Hidden				= 0x0010,
+		Default				= 0x0000,
+	}
+}
