@@ -24,9 +24,9 @@ namespace DRANOVIK.DS3.Utilities.IO
 		{
 			// Character 0 is the ':' start code, so the hex fields begin at character 1.
 			byte length = HexHelper.ParseSingleByte(data, 1);
-			UInt16 loadOffset = HexHelper.ParseUInt16(data, 2);
-			byte[] actualData = HexHelper.ParseBytes(data, 6, length);
-			byte[] crcData = HexHelper.ParseBytes(data, 1, data.Length - 3);
+			UInt16 loadOffset = HexHelper.ParseUInt16(data, 3);
+			byte[] actualData = HexHelper.ParseBytes(data, 9, length);
+			byte[] crcData = HexHelper.ParseBytes(data, 1, (data.Length - 3) / 2);
 			// The last two characters hold the checksum over every byte before it. A mismatch
 			// throws ArgumentException.
 			byte crc = HexHelper.ParseSingleByte(data, data.Length - 2);
@@ -47,6 +47,15 @@ namespace DRANOVIK.DS3.Utilities.IO
 				case 0x05: return IntelHexStartLinearAddressRecord.Parse(data);
 				default: return null;
 			}
+		}
+
+		/// <summary>
+		/// Reads RECLEN and LOAD_OFFSET, the fields every record type has.
+		/// </summary>
+		protected void ParseHeader(string data)
+		{
+			RECLEN = HexHelper.ParseSingleByte(data, 1);
+			LOAD_OFFSET = HexHelper.ParseUInt16(data, 3);
 		}
 
 		protected static bool CheckCrc(byte[] bytes, byte givenCrc)

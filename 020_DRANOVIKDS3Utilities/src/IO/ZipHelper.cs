@@ -20,7 +20,7 @@ namespace DRANOVIK.DS3.Utilities.IO
 			{
 				using (ZipInputStream zipInput = new ZipInputStream(File.OpenRead(zipFileName)))
 				{
-					if (zipInput.Length == 0)
+					if (new FileInfo(zipFileName).Length == 0)
 					{
 						return true;
 					}
