@@ -23,7 +23,7 @@ namespace DRANOVIK.DS3.Utilities.Resources
 			string userData = Application.UserAppDataPath;
 			// entferne das letzte Pfadsegment (die Versionsnummer), gelangt so in den Parent-Pfad
 			// zu den eigentlichen Anwendungseinstellungen
-			userData = userData.Substring(0, userData.LastIndexOf('\\'));
+			userData = userData.Substring(0, userData.LastIndexOf(Path.DirectorySeparatorChar));
 			if (!Directory.Exists(userData))
 			{
 				Directory.CreateDirectory(userData);
