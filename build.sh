@@ -8,4 +8,4 @@ dotnet build DS3.sln -nologo -v q -clp:ErrorsOnly
 # found beside the running executable, finds them as in the client.
 cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.*.dll} bin/
 export MONO_IOMAP=all
-xvfb-run -a mono bin/xunit.console.exe bin/DS3.Tests.dll -noshadow -nologo -parallel none -xml bin/TestResults.xml "$@"
+xvfb-run -a mono bin/xunit.console.exe bin/DS3.Tests.dll -noshadow -noappdomain -nologo -parallel none -xml bin/TestResults.xml "$@"

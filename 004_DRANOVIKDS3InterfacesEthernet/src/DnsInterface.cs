@@ -2,6 +2,7 @@ using System.Linq;
 using DRANOVIK.DS3.Core.Interfaces;
 using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Configuration;
+using DRANOVIK.DS3.Core.Inverters;
 
 namespace DRANOVIK.DS3.Interfaces.Ethernet
 {

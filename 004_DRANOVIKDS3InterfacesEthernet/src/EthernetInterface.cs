@@ -18,8 +18,8 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
         private bool sendData;
         private byte[] lastUdpReceiveBuffer;
 
-        //Udp Communication
-        private string BroadcastIp = "255.255.255.255";
+        //Udp Communication; the application setting "EthernetBroadcastAddress" overrides the broadcast address
+        private string BroadcastIp = System.Configuration.ConfigurationManager.AppSettings["EthernetBroadcastAddress"] ?? "255.255.255.255";
         private int UdpPort = 54321;
         /// <summary>
         /// Four-byte locator packet sent to the broadcast address; gateways reply on the same UDP

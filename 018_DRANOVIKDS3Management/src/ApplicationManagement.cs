@@ -173,7 +173,7 @@ namespace DRANOVIK.DS3.Management
             string result = Application.UserAppDataPath;
 
             result = result.Substring(0,
-                result.LastIndexOf('\\'));
+                result.LastIndexOf(Path.DirectorySeparatorChar));
 
             if (!Directory.Exists(result))
             {

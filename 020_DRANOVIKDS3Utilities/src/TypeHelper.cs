@@ -15,7 +15,7 @@ namespace DRANOVIK.DS3.Utilities
 		}
 
 		/// <summary>
-		/// null bleibt null (bzw. der Standardwert eines Werttyps). Sonst wird der TypeConverter
+		/// null bleibt null (bzw. der Standardwert eines Werttyps), Version wird aus ihrer Textform gelesen. Sonst wird der TypeConverter
 		/// des Quell- oder Zieltyps benutzt, zuletzt Convert.ChangeType.
 		/// </summary>
 		public static object ConvertTo(Type targetType, object value)
@@ -29,6 +29,10 @@ namespace DRANOVIK.DS3.Utilities
 				return value;
 			}
 
+			if (targetType == typeof(Version))
+			{
+				return Version.Parse(value.ToString());
+			}
 			TypeConverter target = TypeDescriptor.GetConverter(targetType);
 			if (target.CanConvertFrom(value.GetType()))
 			{

@@ -9,6 +9,10 @@ namespace DRANOVIK.DS3.Core.Common
         NotSupported = 0,
         Supported,
         SpecificlySupport,
-        SupportOverrule
+        SupportOverrule,
+        // Names the plug-ins and managers use for the same values.
+        None = NotSupported, Not = NotSupported, Unsupported = NotSupported,
+        Full = SpecificlySupport, FullSupport = SpecificlySupport, FullySupported = SpecificlySupport,
+        Exact = SpecificlySupport, Official = SpecificlySupport, RegisterInDatabease = SpecificlySupport
     }
 }

@@ -18,6 +18,16 @@ namespace DRANOVIK.DS3.Core.Configuration
         /// <summary>
         /// The configuration changed with respect to the last loaded configuration.
         /// </summary>
-        Changed
+        Changed,
+        /// <summary>
+        /// No configuration exists yet; the next one is created new.
+        /// </summary>
+        Initial,
+        /// <summary>
+        /// The program started without any inverter in its configuration.
+        /// </summary>
+        NoDemoMode,
+        // Names the managers and UI use for the same states.
+        None = Unloaded, LoadedFromFile = Loaded, Saved = Loaded, Stored = Loaded, Modified = Changed
     }
 }

@@ -33,6 +33,11 @@ namespace DRANOVIK.DS3.Core.Interfaces
         /// <summary>
         /// Indicates that the communication line with the inverter timed out before a response was sent.
         /// </summary>
-        TimeOut
+        TimeOut,
+        // Names the connections and commands use for the same states. A read timeout on the
+        // serial line is reported as Cancelled.
+        NotExecuted = Created, Queued = Quequed, Running = Processing, Executing = Processing,
+        Finished = Succeeded, Success = Succeeded, Completed = Succeeded,
+        Error = Failed, Failure = Failed, Timeout = TimeOut, Cancelled = TimeOut
     }
 }

@@ -1,6 +1,5 @@
 using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Utilities.Xml;
-using DRANOVIK.DS3.Core.Inverters.Protocols;
 using System;
 using System.Xml;
 

@@ -23,6 +23,10 @@ namespace DRANOVIK.DS3.Core.Inverters
         /// <summary>
         /// No access, whether reading or writing.
         /// </summary>
-        None
+        None,
+        /// <summary>
+        /// A status value: only readable, same as Read.
+        /// </summary>
+        Status = Read
     }
 }

@@ -33,6 +33,19 @@ namespace DRANOVIK.DS3.Core.Inverters
         /// <summary>
         /// The inverter is servicing a command or conducting an updating procedure.
         /// </summary>
-        Busy
+        Busy,
+        /// <summary>
+        /// The inverter answers in its boot loader.
+        /// </summary>
+        BootLoaderAvailable,
+        /// <summary>
+        /// The inverter answers in production mode.
+        /// </summary>
+        ProductionAvailable,
+        // Names the connections, protocols and UI use for the same states.
+        Communicated = Connected, StandBy = Connected, Online = Connected, Operational = Connected,
+        Running = Connected, Available = Connected, ConnectedWithSetup = Connected,
+        Communicating = Busy, ReadingStatus = Busy,
+        Failed = Failure, Error = Failure, Offline = Failure, NotOnline = Failure
     }
 }

@@ -33,6 +33,10 @@ namespace DRANOVIK.DS3.Core.Protocols
         /// <summary>
         /// The AC update was terminated by the user before its completion.
         /// </summary>
-        InteruptedByUser
+        InteruptedByUser,
+        /// <summary>
+        /// Same as OK.
+        /// </summary>
+        Success = OK
     }
 }

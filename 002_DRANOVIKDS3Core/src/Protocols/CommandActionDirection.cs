@@ -14,5 +14,7 @@ namespace DRANOVIK.DS3.Core.Protocols
         /// The action is involved when the inverter responded and its output is fed to the user via the UI.
         /// </summary>
         Out,
+        // Names the commands and UI use for the same directions.
+        Input = In, Output = Out, Read = Out
     }
 }

@@ -135,5 +135,30 @@ namespace DRANOVIK.DS3.Core.Protocols
         /// There is no reaction from the boot loader (period).
         /// </summary>
         NoCommunication,
+        /// <summary>
+        /// No response observed yet.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Acknowledgments of the multi controller download: the command was not sent, a block
+        /// was accepted and more are expected, the last block was accepted, or it was refused
+        /// for an overrun, a wrong control byte, a wrong length or a wrong checksum.
+        /// </summary>
+        NotSent = 27,
+        AcceptedUnfinished,
+        AcceptedDone,
+        OverrunError,
+        BadControl,
+        BadLength,
+        BadChecksum,
+        /// <summary>
+        /// The download is being finished.
+        /// </summary>
+        Finalizing,
+        // Names the downloaders use for the same responses.
+        Accepted = RAACK, NoResponse = InternalProtocolTimeOut, WrongControl = RevisionCheckError,
+        InterruptedByUser = InteruptedByUser, Interrupted = InteruptedByUser,
+        LoadingFromImage = LoadingFirmware, GetController = OpeningConnection, Comparing = CheckingCompatibility,
+        SyncingFirmware = InitializingDownload, SendingData = StartingDownload,
     }
 }

@@ -21,6 +21,10 @@ namespace DRANOVIK.DS3.Core.Protocols
         /// <summary>
         /// An unknown mode.
         /// </summary>
-        Unknown = 3
+        Unknown = 3,
+        /// <summary>
+        /// Same as Normal.
+        /// </summary>
+        standard = Normal
     };
 }

@@ -10,6 +10,11 @@ namespace DRANOVIK.DS3.Core.Updates
         Module,
         Firmware,
         Package,
-        Updater
+        Updater,
+        BinariesLanguageEnglish,
+        BinariesLanguageGerman,
+        Ds3Registration,
+        // Names the update manager uses for the same types.
+        ApplicationBinaries = Client, Firmwares = Firmware, Ds3Updater = Updater
     }
 }
