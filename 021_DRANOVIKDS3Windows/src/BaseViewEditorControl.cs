@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Xml;
 using System.Windows.Forms;
-using DRANOVIK.DS3.Core.Log;
 using DRANOVIK.DS3.Utilities;
 using DRANOVIK.DS3.Core;
 

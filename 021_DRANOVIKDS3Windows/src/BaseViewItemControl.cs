@@ -1,5 +1,4 @@
 using DRANOVIK.DS3.Core.Security;
-using DRANOVIK.DS3.Core.Arguments;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Views;
 using DRANOVIK.DS3.Core.Common;
@@ -8,7 +7,6 @@ using System;
 using System.Text;
 using System.Xml;
 using System.Windows.Forms;
-using DRANOVIK.DS3.Core.Log;
 using DRANOVIK.DS3.Utilities;
 using DRANOVIK.DS3.Core;
 

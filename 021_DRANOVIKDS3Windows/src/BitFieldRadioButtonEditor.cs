@@ -140,7 +140,7 @@ namespace DRANOVIK.DS3.Windows
                     // For example, Value 0x0A (binary 1010) checks the node whose option value is
                     // 1, because (10 >> 1) & 1 is 1, and unchecks the one with value 2, because
                     // (10 >> 2) & 1 is 0.
-                    enabled = (((this.Value >> option.GetValue()) & 1) == 1);
+                    enabled = (((this.Value >> Convert.ToInt32(option.GetValue())) & 1) == 1);
                     node.Checked = enabled;
                 }
                 IsUpdating = false;
@@ -275,7 +275,7 @@ namespace DRANOVIK.DS3.Windows
             {
                 HasChanged = true;                
                 InverterSettingOption option = (InverterSettingOption)e.Node.Tag;
-                int bit = option.GetValue();
+                int bit = Convert.ToInt32(option.GetValue());
 
                 // For example, checking bit 0 turns 0x0A into 0x0B, and unchecking bit 3 turns
                 // 0x0A into 0x02 through 0x0A & 0xF7. A bit index of 8 or more casts to a zero

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Inverters.Constraints;
-using DRANOVIK.DS3.Core.Profiles;
 using DRANOVIK.DS3.Core.Views;
 using Telerik.WinControls.UI;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
+using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Views;
 using DRANOVIK.DS3.Utilities.Xml;

@@ -1,7 +1,6 @@
 using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Inverters;
-using DRANOVIK.DS3.Core.Resources;
 using DRANOVIK.DS3.Core.Security;
 using DRANOVIK.DS3.Core.Views;
 using DRANOVIK.DS3.Utilities.Xml;

@@ -7,8 +7,6 @@ using System.Xml;
 using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Inverters.Constraints;
-using DRANOVIK.DS3.Core.Logging;
-using DRANOVIK.DS3.Core.Resources;
 using DRANOVIK.DS3.Core.Security;
 using DRANOVIK.DS3.Core.Views;
 

@@ -4,7 +4,7 @@ namespace DRANOVIK.DS3.Windows {
     using System.Windows.Forms;
     using DRANOVIK.DS3.Core.Views;
     using DRANOVIK.DS3.Core.Inverters;
-    using DRANOVIK.DS3.Core.LogicalDevices;
+    using DRANOVIK.DS3.Core.Protocols;
     using DRANOVIK.DS3.Core.Common;
     using System.Xml;
     using DRANOVIK.DS3.Utilities.Xml;

@@ -4,7 +4,6 @@ namespace DRANOVIK.DS3.Windows {
     using Telerik.WinControls.UI;
     using DRANOVIK.DS3.Core.Inverters.Constraints;
     using DRANOVIK.DS3.Core.Inverters;
-    using DRANOVIK.DS3.Core.LogicalDevices;
     using DRANOVIK.DS3.Core.Views;
     using DRANOVIK.DS3.Core.Common;
     using System.Drawing;

@@ -9,11 +9,9 @@ using DRANOVIK.DS3.Core.Inverters.Constraints;
 using DRANOVIK.DS3.Core.Security;
 using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Views;
-using Telerik.WinControls.Data;
 using Telerik.WinControls.Primitives;
 using Telerik.WinControls.UI;
 using DRANOVIK.DS3.Utilities;
-using DRANOVIK.DS3.Core.Utilities;
 using Telerik.WinControls;
 
 
@@ -28,7 +26,7 @@ namespace DRANOVIK.DS3.Windows
 			Padding = new Padding (6, 3, 6, 3);
 		}
 
-		public virtual void Initialize (IInverter inverter, View view)
+		public virtual void Initialize (IInverter inverter, Core.Views.View view)
 		{
 			Inverter = inverter;
 			View = view;
@@ -157,9 +155,9 @@ namespace DRANOVIK.DS3.Windows
 			CreateViewControlsRecursive (container2.GetContainer (), inverter, View);
 		}
 
-		protected virtual void PopulateViewTreeViewRecursive (RadTreeNodeCollection nodes, View view)
+		protected virtual void PopulateViewTreeViewRecursive (RadTreeNodeCollection nodes, Core.Views.View view)
 		{
-			foreach (View childView in view.ChildViews)
+			foreach (Core.Views.View childView in view.ChildViews)
 			{
 				if (DRANOVIK.DS3.Core.Context.Get<ISecurityManager>().IsProfileGranted(childView.Profile))
 				{
@@ -171,12 +169,12 @@ namespace DRANOVIK.DS3.Windows
 			}
 		}
 
-		protected virtual void CreateViewControlsRecursive (Control container, IInverter inverter, View view)
+		protected virtual void CreateViewControlsRecursive (Control container, IInverter inverter, Core.Views.View view)
 		{
 			CreateViewControlsRecursive (container, inverter, view, true);
 		}
 
-		protected virtual void CreateViewControlsRecursive (Control container, IInverter inverter, View view, bool createViewItems)
+		protected virtual void CreateViewControlsRecursive (Control container, IInverter inverter, Core.Views.View view, bool createViewItems)
 		{
 			LayoutPanel pnl = new LayoutPanel ()
 			{
@@ -202,7 +200,7 @@ namespace DRANOVIK.DS3.Windows
 				CreateViewControlsRecursive (container, inverter, view.ChildViews [i], createViewItems && i == 0);
 		}
 
-		protected void CreateViewItems (Control panel, IInverter inverter, View view)
+		protected void CreateViewItems (Control panel, IInverter inverter, Core.Views.View view)
 		{
 			foreach (ViewItem viewItem in view.Items)
 			{
@@ -229,7 +227,7 @@ namespace DRANOVIK.DS3.Windows
 			}
 		}
 
-		private void ShowView (View view)
+		private void ShowView (Core.Views.View view)
 		{
 			if (HasBeenActivated)
 			{
@@ -277,7 +275,7 @@ namespace DRANOVIK.DS3.Windows
 		}
 
 		public IInverter Inverter { get; protected set; }
-		public View View { get; protected set; }
+		public Core.Views.View View { get; protected set; }
 
 		int scrollValue;
 
@@ -304,7 +302,7 @@ namespace DRANOVIK.DS3.Windows
 					ResetMultiTreeView (multiViewTreeView.Nodes);
 				else if (multiViewTreeView != null && multiViewTreeView.SelectedNode != null)
 				{
-					((View)multiViewTreeView.SelectedNode.Tag).Changed = value;
+					((Core.Views.View)multiViewTreeView.SelectedNode.Tag).Changed = value;
 					SelectNode (multiViewTreeView.SelectedNode);
 				}
 			}
@@ -319,7 +317,7 @@ namespace DRANOVIK.DS3.Windows
 					if (childNode.Nodes.Count > 0)
 						ResetMultiTreeView (childNode.Nodes);
 
-					((View)childNode.Tag).Changed = false;
+					((Core.Views.View)childNode.Tag).Changed = false;
 					DeselectNode (childNode);
 				}
 			}
@@ -363,7 +361,7 @@ namespace DRANOVIK.DS3.Windows
 									changeCount--;
 									if (multiViewTreeView != null && multiViewTreeView.SelectedNode != null)
 									{
-										((View)multiViewTreeView.SelectedNode.Tag).Changed = false;
+										((Core.Views.View)multiViewTreeView.SelectedNode.Tag).Changed = false;
 										SelectNode (multiViewTreeView.SelectedNode);
 									}
 								}
@@ -403,9 +401,9 @@ namespace DRANOVIK.DS3.Windows
 		private List<string> GetVisibleIDs ()
 		{
 			List<string> result = new List<string> ();
-			View view;
+			Core.Views.View view;
 			if (multiViewTreeView != null)
-				view = multiViewTreeView.SelectedNode.Tag as View;
+				view = multiViewTreeView.SelectedNode.Tag as Core.Views.View;
 			else
 				view = View;
 			
@@ -488,7 +486,7 @@ namespace DRANOVIK.DS3.Windows
 
 			SelectNode (node);
 
-			ShowView (node.Tag as View);
+			ShowView (node.Tag as Core.Views.View);
 
 			RefreshValues ();
 		}
@@ -505,7 +503,7 @@ namespace DRANOVIK.DS3.Windows
 		private void DeselectNode (RadTreeNode node)
 		{
 			// Unselected nodes use a flat colour, green when their view holds unsaved edits.
-			Color whereToSelect = ((View)node.Tag).Changed ? Color.LightGreen : Color.FromArgb (230, 237, 247);
+			Color whereToSelect = ((Core.Views.View)node.Tag).Changed ? Color.LightGreen : Color.FromArgb (230, 237, 247);
 			node.BackColor = whereToSelect;
 			node.BackColor2 = whereToSelect;
 			node.BackColor3 = whereToSelect;
@@ -516,7 +514,7 @@ namespace DRANOVIK.DS3.Windows
 		{
 			// Selected nodes keep a white top gradient stop so they stay distinguishable from
 			// unselected changed nodes.
-			Color whereToSelect = ((View)node.Tag).Changed ? Color.LightGreen : Color.FromArgb (191, 219, 254);
+			Color whereToSelect = ((Core.Views.View)node.Tag).Changed ? Color.LightGreen : Color.FromArgb (191, 219, 254);
 			node.BackColor = Color.White;
 			node.BackColor2 = whereToSelect;
 			node.BackColor3 = whereToSelect;

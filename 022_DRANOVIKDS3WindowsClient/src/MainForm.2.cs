@@ -8,7 +8,6 @@ using Telerik.WinControls.UI;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Configuration;
 using DRANOVIK.DS3.Core;
-using DRANOVIK.DS3.Core.Configuration.Documentation;
 using DRANOVIK.DS3.Core.Interfaces;
 using DRANOVIK.DS3.Windows.Client.Properties;
 using DRANOVIK.DS3.Core.Protocols;
@@ -19,15 +18,9 @@ using Telerik.WinControls.Enumerations;
 using DRANOVIK.DS3.Core.Common;
 using Telerik.WinControls.Themes;
 using DRANOVIK.DS3.Core.Diagnostics;
-using DRANOVIK.DS3.Windows.Forms;
 using DRANOVIK.DS3.Management;
 using DRANOVIK.DS3.Core.Security;
-using DRANOVIK.DS3.Core.Recorders;
 using DRANOVIK.DS3.Core.MeasurementRecorders;
-using DRANOVIK.DS3.Core.Resources;
-using DRANOVIK.DS3.Core.Security.Handler;
-using DRANOVIK.DS3.Core.Ftp;
-using DRANOVIK.DS3.Core.Common.Interfaces;
 
 namespace DRANOVIK.DS3.Windows.Client
 {
@@ -869,7 +862,7 @@ namespace DRANOVIK.DS3.Windows.Client
                             #region Production Pin
 
                             if (inverter.Type.HasPasswordProtection &&
-                                Context.Get<ISecurityManager>().IsProfileGranted("Development"))
+                                Context.Get<ISecurityManager>().IsProfileGranted("development"))
                             {
                                 // The user name is padded with 12 spaces and cut to 12 characters.
                                 // For example, "ab" becomes "ab" plus 10 spaces, and longer names

@@ -5,31 +5,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Common;
-using DRANOVIK.DS3.Core.Controls;
-using DRANOVIK.DS3.Core.Decorators;
-using DRANOVIK.DS3.Core.EventArgs;
-using DRANOVIK.DS3.Core.Exceptions;
-using DRANOVIK.DS3.Core.Firmware;
 using DRANOVIK.DS3.Core.Interfaces;
 using DRANOVIK.DS3.Core.Inverters;
-using DRANOVIK.DS3.Core.Inverters.Parameters;
 using DRANOVIK.DS3.Core.MeasurementRecorders;
 using DRANOVIK.DS3.Core.Protocols;
-using DRANOVIK.DS3.Core.Reflection;
-using DRANOVIK.DS3.Core.Registries;
-using DRANOVIK.DS3.Core.Validation;
 using DRANOVIK.DS3.Management;
-using DRANOVIK.DS3.Management.Commands.Reports;
-using DRANOVIK.DS3.Management.Commands.Reports.Components;
-using DRANOVIK.DS3.Management.WorkspaceHandler;
 using DRANOVIK.DS3.Utilities;
-using DRANOVIK.DS3.Utilities.Logging;
 using DRANOVIK.DS3.Windows.Client.Properties;
-using DRANOVIK.DS3.Windows.Dialogs;
-using DRANOVIK.DS3.Windows.EventArgs;
-using DRANOVIK.DS3.Windows.Reporting;
-using DRANOVIK.DS3.Windows.Reporting.Reports;
-using DRANOVIK.DS3.Windows.Tools;
 using Telerik.WinControls.UI;
 
 namespace DRANOVIK.DS3.Windows.Client
@@ -37,8 +19,6 @@ namespace DRANOVIK.DS3.Windows.Client
     public partial class MainForm : ShapedForm, ICommandableControl
     {
         
-        private string settingsToBeRecorded;
-        private List<DatFileRecorder> recordersCollection;
         
         /// <summary>
         /// Starts or stops recording for one inverter, reusing the recorder that already holds it.

@@ -1137,6 +1137,10 @@ namespace DRANOVIK.DS3.Windows.Client
         private Telerik.WinControls.UI.TabItem TI_Inverter;
         private System.Windows.Forms.ImageList IL_Tree;
         private Telerik.WinControls.UI.ContextualTabGroup TB_Inverter;
+        /// <summary>
+        /// The open and save dialogs for configurations and settings are separate fields, so each keeps
+        /// its own last folder and filter.
+        /// </summary>
         private System.Windows.Forms.OpenFileDialog OFD_OpenConfiguration;
         private System.Windows.Forms.SaveFileDialog SFD_SaveConfiguration;
         internal Telerik.WinControls.Docking.DockingManager DM;
@@ -1147,6 +1151,10 @@ namespace DRANOVIK.DS3.Windows.Client
         private Telerik.WinControls.UI.RadButtonElement radButtonElement5;
         private System.Windows.Forms.SaveFileDialog SFD_SaveSettings;
         private System.Windows.Forms.OpenFileDialog OFD_LoadSettings;
+        /// <summary>
+        /// A Windows Forms timer ticks on the UI thread, so its handler may touch controls directly but
+        /// blocks the UI while it runs.
+        /// </summary>
         private System.Windows.Forms.Timer TM_AutoRefresh;
         private Telerik.WinControls.UI.RadMenuItem MI_1;
         private Telerik.WinControls.UI.RadMenuItem MI_2;

@@ -14,7 +14,6 @@ using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Interfaces;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Protocols;
-using DRANOVIK.Windows.Common;
 using DRANOVIK.Windows.Properties;
 using Telerik.WinControls.UI;
 

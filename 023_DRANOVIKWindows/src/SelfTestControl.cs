@@ -16,7 +16,7 @@ using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Protocols;
 using DRANOVIK.DS3.Core.Interfaces;
-using DRANOVIK.DS3.Core.Communications;
+using DRANOVIK.DS3.Management;
 
 namespace DRANOVIK.Windows
 {

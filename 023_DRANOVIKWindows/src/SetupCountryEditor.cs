@@ -6,8 +6,6 @@ using System.IO.Ports;
 using System.Timers;
 
 using DRANOVIK.DS3.Core;
-using DRANOVIK.DS3.Core.Actions;
-using DRANOVIK.DS3.Core.Configurators;
 using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Protocols;
@@ -184,7 +182,7 @@ namespace DRANOVIK.Windows
 					RB_ProductionMode.Visible = false;
 				    // Only Support users can go back to Installation mode from Normal, and they do
 				    // not see the key and PIN entry.
-				    RB_InstallationMode.Visible = Context.Get<ISecurityManager>().IsProfileGranted("Support");
+				    RB_InstallationMode.Visible = Context.Get<ISecurityManager>().IsProfileGranted("support");
 					L_ModeText1.ForeColor = Color.Black;
 					L_ModeText1.Text = Resources.SetupCountryEditor_RequestAPin;
                     L_ModeText2.Text = Resources.SetupCountryEditorl_EnterPin;
@@ -202,10 +200,10 @@ namespace DRANOVIK.Windows
 				        }
 				    }
 
-					P_Key.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("Support");
-					L_ModeText2.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("Support");
-					P_Id.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("Support");
-					P_SendId.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("Support");
+					P_Key.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("support");
+					L_ModeText2.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("support");
+					P_Id.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("support");
+					P_SendId.Visible = !Context.Get<ISecurityManager>().IsProfileGranted("support");
 					P_Country.Visible = false;
 					P_SelectCountry.Visible = false;
 

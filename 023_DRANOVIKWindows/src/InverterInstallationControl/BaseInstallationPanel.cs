@@ -89,7 +89,7 @@ namespace DRANOVIK.Windows.InverterInstallationControl
         protected ViewItem GetViewRecursive(ViewCollection viewElements, String id)
         {
             ViewItem viewItem = null;
-            foreach (View view in viewElements)
+            foreach (DRANOVIK.DS3.Core.Views.View view in viewElements)
             {
                 try
                 {

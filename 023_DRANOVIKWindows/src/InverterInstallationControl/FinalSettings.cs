@@ -7,8 +7,6 @@ using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Core.Views;
 using DRANOVIK.DS3.Core;
-using DRANOVIK.DS3.Core.Languages;
-using DRANOVIK.DS3.Core.Files;
 
 namespace DRANOVIK.Windows.InverterInstallationControl
 {
