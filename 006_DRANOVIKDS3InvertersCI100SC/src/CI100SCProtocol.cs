@@ -1,8 +1,5 @@
-using DRANOVIK.DS3.Core.CommandStrategies;
-using DRANOVIK.DS3.Core.Commands;
 using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Interfaces;
-using DRANOVIK.DS3.Core.Protocols.Commands;
 using DRANOVIK.DS3.Protocols.Common;
 using DRANOVIK.DS3.Core.Inverters;
 

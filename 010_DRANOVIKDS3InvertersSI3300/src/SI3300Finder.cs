@@ -6,13 +6,7 @@
 
 
 using DRANOVIK.DS3.Core.Common;
-using DRANOVIK.DS3.Core.Communication;
-using DRANOVIK.DS3.Core.Connection;
-using DRANOVIK.DS3.Core.ErrorLogs;
-using DRANOVIK.DS3.Core.Exceptions;
 using DRANOVIK.DS3.Core.Inverters;
-using DRANOVIK.DS3.Core.Log;
-using DRANOVIK.DS3.Core.Localization;
 using DRANOVIK.DS3.Core.Security;
 using DRANOVIK.DS3.Protocols.Common;
 

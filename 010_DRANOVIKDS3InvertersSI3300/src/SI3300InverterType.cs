@@ -8,7 +8,6 @@
 
 using System;
 using DRANOVIK.DS3.Core.Common;
-using DRANOVIK.DS3.Core.Communication;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Inverters.Common;
 using DRANOVIK.DS3.Protocols.Common;

@@ -7,7 +7,6 @@
 #region Using Directives
 
 using System;
-using DRANOVIK.DS3.Core.Communication;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Inverters.Common;
 using DRANOVIK.DS3.Core.Protocols;

@@ -7,7 +7,6 @@
 using System;
 using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Common;
-using DRANOVIK.DS3.Core.ExtensionMethods;
 using DRANOVIK.DS3.Core.Security;
 using DRANOVIK.DS3.Core.Interfaces;
 using DRANOVIK.DS3.Core.Inverters;

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 
 using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Inverters;
-using DRANOVIK.DS3.Core.InverterTypes;
 using DRANOVIK.DS3.Inverters.Common;
 using DRANOVIK.DS3.Core;
 

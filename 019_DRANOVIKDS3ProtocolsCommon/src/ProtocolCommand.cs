@@ -36,8 +36,8 @@ namespace DRANOVIK.DS3.Protocols.Common {
 			// Frame layout: STX, ENQ, address, length, command, sub command, payload, two CRC
 			// bytes, ETX; that is 9 bytes around the payload.
 			byte[] completePayload = new byte[payload.Length + 9];
-			completePayload[0] = Constants.STX;
-			completePayload[1] = Constants.ENQ;
+			completePayload[0] = (byte)Constants.ProtocolDelimiters.STX;
+			completePayload[1] = (byte)Constants.ProtocolDelimiters.ENQ;
 			completePayload[2] = (byte)this.AddressID;
 			// Length counts the payload plus the command and sub command bytes, e.g. a 3-byte
 			// payload gives 5. A payload over 253 bytes does not fit this byte.
@@ -48,7 +48,7 @@ namespace DRANOVIK.DS3.Protocols.Common {
 			// The CRC covers bytes 1 to Length-4, so STX, CRC and ETX are excluded, and is written
 			// low byte first.
 			this.ComputeCRC(completePayload).CopyTo(completePayload, completePayload.Length - 3);
-			completePayload[completePayload.Length - 1] = Constants.ETX;
+			completePayload[completePayload.Length - 1] = (byte)Constants.ProtocolDelimiters.ETX;
 			stream.Write(completePayload, 0, completePayload.Length);
 
 			return true;
@@ -104,14 +104,14 @@ namespace DRANOVIK.DS3.Protocols.Common {
 
 				switch(state) {
 					case Constants.ProtocolReceiveStates.STX:
-						result &= b == Constants.STX;
+						result &= b == (byte)Constants.ProtocolDelimiters.STX;
 						state = Constants.ProtocolReceiveStates.ENQ;
 						break;
 					case Constants.ProtocolReceiveStates.ENQ:
-						if(b == Constants.NAK) {
+						if(b == (byte)Constants.ProtocolDelimiters.NAK) {
 							result = false;
 						} else {
-							result &= b == Constants.ACK;
+							result &= b == (byte)Constants.ProtocolDelimiters.ACK;
 						}
 						state = Constants.ProtocolReceiveStates.ADDR;
 						break;
@@ -165,7 +165,7 @@ namespace DRANOVIK.DS3.Protocols.Common {
 						state = Constants.ProtocolReceiveStates.ETX;
 						break;
 					case Constants.ProtocolReceiveStates.ETX:
-						result &= b == Constants.ETX;
+						result &= b == (byte)Constants.ProtocolDelimiters.ETX;
 						commandCompleted = false;
 						break;
 				}

@@ -5,7 +5,6 @@ namespace DRANOVIK.DS3.Protocols.Common {
 	using DRANOVIK.DS3.Utilities.IO;
 	using DRANOVIK.DS3.Core.Diagnostics;
 	using DRANOVIK.DS3.Protocols.Common.Firmware;
-	using DRANOVIK.DS3.Core.Exceptions;
 	using DRANOVIK.DS3.Core.Inverters;
 	using DRANOVIK.DS3.Core.Interfaces;
 	using DRANOVIK.DS3.Protocols.Common.Commands;

@@ -18,11 +18,11 @@ namespace DRANOVIK.DS3.Inverters.SolarSensor.Commands
 
             // When no type is configured it defaults to "7017", which appends the SAD byte after
             // the hex address; any other type sends the address alone.
-            if (this.Inverter.Configuration.Get<string>("SADType","7017") == "7017")
+            if (this.Configuration.Get<string>("SADType","7017") == "7017")
             {
                 // The SAD byte is written in decimal, unlike the two-digit hex address, e.g.
                 // address 1 with SAD 2 gives "#012".
-                addressSAD = this.Inverter.Configuration.Get<byte>("SAD", 0);
+                addressSAD = this.Configuration.Get<byte>("SAD", 0);
 
                 // The string should be sent in the cleaned manner so 
                 // that the connection is not contaminated with data
@@ -85,7 +85,7 @@ namespace DRANOVIK.DS3.Inverters.SolarSensor.Commands
                 // whatever the machine's locale.
                 double output = double.Parse(reply, new CultureInfo("en-us"));
                 
-                int maxIrradiance = this.Inverter.Configuration.Get<int>("SMaxIrradiance", 1200);
+                int maxIrradiance = this.Configuration.Get<int>("SMaxIrradiance", 1200);
 
                 // This is integer division, so with the default maximum of 1200 the factor is 120
                 // and a reading of +05.000 gives 600; maxima not divisible by 10 lose their
