@@ -38,8 +38,9 @@ namespace DRANOVIK.DS3.Windows.Client
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
             UpdateStyles();
             // Requests a 1 ms system timer resolution so that short sleeps and timers in the
-            // client run close to their nominal length.
-            timeBeginPeriod(1);
+            // client run close to their nominal length. winmm exists on Windows only.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                timeBeginPeriod(1);
 
             // Preliminary
             SplashScreen.Status = "Initializing GUI...";

@@ -10,5 +10,6 @@ namespace Telerik.WinControls.Docking
 		ReversibleRectangle = 4,
 		TranslucentColorRectangle = 8,
 		TranslucentGhostRectangle = 16,
+		NoTargetHints = 32,
 	}
 }

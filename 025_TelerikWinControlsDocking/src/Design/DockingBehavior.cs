@@ -101,7 +101,7 @@ namespace Telerik.WinControls.Docking.Design
                 IComponent[] selectedCompos = new IComponent[1];
                 if (this.presenterControl != null)
                 {
-				    selectedCompos[0] = this.presenterControl.LayoutList.ActiveElement;
+				    selectedCompos[0] = (IComponent)this.presenterControl.LayoutList.ActiveElement;
                     // The drag image is taken from the owner control over the presenter's bounds
                     // and becomes the outline window's background before any movement.
                     dragImage = TelerikPaintHelper.GetControlBmp(control, ((Control)this.presenterControl).Bounds);

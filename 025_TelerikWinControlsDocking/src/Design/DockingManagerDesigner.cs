@@ -43,7 +43,7 @@ namespace Telerik.WinControls.Docking.Design
         public override ControlDesigner InternalControlDesigner(int internalControlIndex)
         {
             // The index is ignored because there is only one internal control designer.
-            return DesignerHost.GetDesigner(this.primarySite) as ControlDesigner;
+            return DesignerHost.GetDesigner((IComponent)this.primarySite) as ControlDesigner;
         }
 
         protected override Control GetParentForComponent(IComponent component)
