@@ -73,9 +73,9 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
                         // further replies.
                         udpSender.Send(LocatorTag, LocatorTag.Length, BroadcastIp, UdpPort);
                         //After sending the locator tag gateway start to sending udp package
-                        //the first package read is that from the sending process
-                        //after that there is no differents in the cotent of received udp packages
-                        lastUdpReceiveBuffer = udpSender.Receive(ref senderEndPoint);
+                        //the first package read is the echo of a broadcast, or the answer of a
+                        //gateway the locator was sent to directly; CheckUdpFrame rejects the echo
+                        CreateGateway(udpSender.Receive(ref senderEndPoint));
 
                         sendData = false;
                     }

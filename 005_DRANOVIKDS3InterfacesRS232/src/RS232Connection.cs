@@ -296,7 +296,9 @@ namespace DRANOVIK.DS3.Interfaces.RS232
             if (SerialPort.IsOpen)
             {
                 // Reads and drops whatever is buffered, returning the number of characters it
-                // held.
+                // held. Nothing buffered returns at once: Mono's ReadExisting waits for the read
+                // timeout then and throws.
+                if (SerialPort.BytesToRead == 0) return 0;
                 string s = SerialPort.ReadExisting();
 
                 return s.Length;

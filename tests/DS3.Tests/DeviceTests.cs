@@ -247,7 +247,7 @@ namespace DS3.Tests
 			Assert.Equal(DeviceStandIn.FirstSerialNumber, inverter.GetSettingValueValue("GlobalData_SerNr"));
 		}
 
-		[Fact(Skip = "004 EthernetInterface.GetPorts takes the first datagram after its locator for its own broadcast: here the gateway's answer")]
+		[Fact]
 		public void TheEthernetLocatorFindsTheGatewayThatThenAnswers()
 		{
 			Assert.True(standIn.WithLocator, "The locator's gateway needs root for its network namespace.");
