@@ -34,26 +34,56 @@ namespace Telerik.WinControls.UI
 		UpDownAndRightBottom,
 	}
 
-	/// <summary>A number editor with spin buttons, shown by a NumericUpDown.</summary>
+	/// <summary>A NumericUpDown that takes text the user typed as its value on request.</summary>
+	internal class SpinBox : NumericUpDown
+	{
+		private bool typed;
+
+		public SpinBox()
+		{
+			foreach (Control child in this.Controls)
+			{
+				child.KeyPress += delegate { this.typed = true; };
+			}
+		}
+
+		public void Commit()
+		{
+			if (this.typed || this.UserEdit)
+			{
+				this.typed = false;
+				this.ValidateEditText();
+			}
+		}
+	}
+
+	/// <summary>
+	/// A number editor with spin buttons, shown by a NumericUpDown. Typed text becomes the value
+	/// when Value is read and before Leave is raised.
+	/// </summary>
 	public class RadSpinEditor : RadHostControl
 	{
 		public RadSpinEditor()
-			: base(new NumericUpDown(), true)
+			: base(new SpinBox(), true)
 		{
 			this.SpinBox.ValueChanged += delegate { this.OnValueChanged(EventArgs.Empty); };
 		}
 
 		public event EventHandler ValueChanged;
 
-		private NumericUpDown SpinBox
+		private SpinBox SpinBox
 		{
-			get { return (NumericUpDown)this.HostedControl; }
+			get { return (SpinBox)this.HostedControl; }
 		}
 
 		/// <summary>A value outside Minimum..Maximum is held to the nearer bound; a change raises ValueChanged.</summary>
 		public decimal Value
 		{
-			get { return this.SpinBox.Value; }
+			get
+			{
+				this.SpinBox.Commit();
+				return this.SpinBox.Value;
+			}
 			set { this.SpinBox.Value = Math.Max(this.Minimum, Math.Min(this.Maximum, value)); }
 		}
 
@@ -102,6 +132,12 @@ namespace Telerik.WinControls.UI
 			{
 				handler(this, e);
 			}
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			this.SpinBox.Commit();
+			base.OnLeave(e);
 		}
 	}
 

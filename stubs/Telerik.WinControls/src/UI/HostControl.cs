@@ -24,6 +24,8 @@ namespace Telerik.WinControls.UI
 		{
 			this.hostedControl = hostedControl;
 			this.fixedHeight = fixedHeight;
+			// The hosted control takes the focus (and the tab stop) instead of this one.
+			this.SetStyle(ControlStyles.Selectable, false);
 			hostedControl.Dock = fixedHeight ? DockStyle.Top : DockStyle.Fill;
 			hostedControl.TextChanged += delegate { this.OnTextChanged(EventArgs.Empty); };
 			hostedControl.SizeChanged += delegate { this.FitHeight(); };
@@ -45,8 +47,18 @@ namespace Telerik.WinControls.UI
 
 		public override string Text
 		{
-			get { return this.hostedControl.Text; }
-			set { this.hostedControl.Text = value; }
+			get { return this.hostedControl != null ? this.hostedControl.Text : base.Text; }
+			set
+			{
+				if (this.hostedControl != null)
+				{
+					this.hostedControl.Text = value;
+				}
+				else
+				{
+					base.Text = value;
+				}
+			}
 		}
 
 		/// <summary>Goes to the hosted control too; a color it cannot take (a transparent one) gives it its default.</summary>
@@ -58,7 +70,10 @@ namespace Telerik.WinControls.UI
 				base.BackColor = value;
 				try
 				{
-					this.hostedControl.BackColor = value;
+					if (this.hostedControl != null)
+					{
+						this.hostedControl.BackColor = value;
+					}
 				}
 				catch (ArgumentException)
 				{
@@ -73,7 +88,10 @@ namespace Telerik.WinControls.UI
 			set
 			{
 				base.ForeColor = value;
-				this.hostedControl.ForeColor = value;
+				if (this.hostedControl != null)
+				{
+					this.hostedControl.ForeColor = value;
+				}
 			}
 		}
 

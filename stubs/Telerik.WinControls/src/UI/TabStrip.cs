@@ -49,6 +49,7 @@ namespace Telerik.WinControls.UI
 		{
 			this.Padding = new Padding(6, 3, 6, 3);
 			this.TextAlignment = ContentAlignment.MiddleCenter;
+			this.AddFillPrimitive();
 		}
 
 		public TabItem(string text)

@@ -61,11 +61,11 @@ namespace Telerik.WinControls.UI
 			get { return this.contentPanel != null; }
 		}
 
-		protected override void CreateChildElements()
+		/// <summary>Called by the constructor, so that the fill is the first child from the start.</summary>
+		private void AddFillPrimitive()
 		{
 			this.fillPrimitive = new FillPrimitive();
 			this.Children.Add(this.fillPrimitive);
-			base.CreateChildElements();
 		}
 
 		public override void PerformLayoutCore(RadElement affectedElement)
