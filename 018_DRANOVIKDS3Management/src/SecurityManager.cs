@@ -227,7 +227,8 @@ namespace DRANOVIK.DS3.Management
         {
             string publicRSAKey = ResourceHelper.LoadTextFile(
                 Assembly.GetExecutingAssembly(), "Public.xml");
-            return XmlSecurity.ValidateXmlSignature(document, publicRSAKey);
+            // Without the program's public key no signature is valid.
+            return publicRSAKey != null && XmlSecurity.ValidateXmlSignature(document, publicRSAKey);
         }
 
         #endregion

@@ -259,8 +259,8 @@ namespace DRANOVIK.DS3.Windows
         private void SetStatusPicture(InverterStatus status)
         {
             // The status's numeric value is used directly as an index into IL_States, so every
-            // status needs an image at that position.
-            this.PB_State.Image = this.IL_States.Images[(int)status];
+            // status needs an image at that position; an answering inverter shows Connected's.
+            this.PB_State.Image = this.IL_States.Images[(int)(status == InverterStatus.Running ? InverterStatus.Connected : status)];
         }
 
         public bool HasChanged

@@ -648,7 +648,7 @@ namespace DRANOVIK.DS3.Windows.Client
 
                 // Mixed children give Indeterminate; when all match, the parent takes their state.
                 // For example, two checked and one unchecked child give Indeterminate.
-                parent.CheckState = (isChecked != isUnchecked) ? ToggleState.Indeterminate : (isChecked) ? ToggleState.On : ToggleState.Off;
+                parent.CheckState = (isChecked == isUnchecked) ? ToggleState.Indeterminate : (isChecked) ? ToggleState.On : ToggleState.Off;
             }
             else
             {

@@ -284,26 +284,15 @@ namespace DRANOVIK.Windows
             string[] rowUnits = FormatRowUnits();
             for (int rowIndex = 0; rowIndex < 30; rowIndex++)
             {
-                DataGridViewRow newRow = new DataGridViewRow
-                {
-                    Height = 15
-                }; 
-                newRow.Cells.Add(new DataGridViewTextBoxCell
-                {
-                    Value = rowDescriptions[rowIndex]
-                });
-                newRow.Cells.Add(new DataGridViewTextBoxCell());
-                newRow.Cells.Add(new DataGridViewTextBoxCell
-                {
-                    Value = rowUnits[rowIndex]
-                });
-                this.DGV.Rows.Add(newRow);
+                // Added with its values and of the grid's own height: Mono's grid shows no text
+                // in a row 15 high, and loses the unit when the data cell is replaced.
+                this.DGV.Rows.Add(rowDescriptions[rowIndex], null, rowUnits[rowIndex]);
             }
         }
 
         /// <summary>
         /// Rows are built only on the first non-null read, so after Clear the next read rebuilds
-        /// them. Each call replaces the whole data cell in every row.
+        /// them. Each call writes the data cell of every row.
         /// </summary>
         private bool FillTable(SelfTestData values)
         {
@@ -313,10 +302,7 @@ namespace DRANOVIK.Windows
                 float[] rowData = FormatRowData(values.Data);
                 for (int rowIndex = 0; rowIndex < 30; rowIndex++) 
                 {
-                    DGV.Rows[rowIndex].Cells[1] = new DataGridViewTextBoxCell
-                    {
-                        Value = rowData[rowIndex]
-                    };
+                    DGV.Rows[rowIndex].Cells[1].Value = rowData[rowIndex];
                 }
                 return true;
             }

@@ -42,9 +42,14 @@ namespace DRANOVIK.DS3.Core.Inverters
         /// The inverter answers in production mode.
         /// </summary>
         ProductionAvailable,
+        /// <summary>
+        /// The inverter answered its last command (set by the connections). Not Connected, the
+        /// state right after connecting: the client connects again only an inverter not Connected.
+        /// </summary>
+        Running,
         // Names the connections, protocols and UI use for the same states.
-        Communicated = Connected, StandBy = Connected, Online = Connected, Operational = Connected,
-        Running = Connected, Available = Connected, ConnectedWithSetup = Connected,
+        Communicated = Running, StandBy = Running, Online = Running, Operational = Running,
+        Available = Running, ConnectedWithSetup = Connected,
         Communicating = Busy, ReadingStatus = Busy,
         Failed = Failure, Error = Failure, Offline = Failure, NotOnline = Failure
     }

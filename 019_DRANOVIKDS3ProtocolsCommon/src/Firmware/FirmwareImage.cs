@@ -207,13 +207,13 @@ namespace DRANOVIK.DS3.Protocols.Common.Firmware {
 
 			// The trailer is inserted at the data end offset, so the CRC covers only the bytes in
 			// front of it.
-			if (numDataBytes <= BlockSize - 3) {
+			if (blockTotalOffset / wordSize <= BlockSize - 3) {
 				ByteHelper.InsertAt(block.Data, ack, (blockTotalOffset / wordSize));
-			} else if (numDataBytes < BlockSize) {
+			} else if (blockTotalOffset / wordSize < BlockSize) {
 				// Part of the trailer fits in the current block and the remainder starts a new
 				// block. That new block is added to the image only, never to blockList.
-				var split = ByteHelper.Split(ack, (BlockSize - numDataBytes) - 1);
-				ByteHelper.InsertAt(block.Data, split[0], numDataBytes);
+				var split = ByteHelper.Split(ack, (BlockSize - blockTotalOffset / wordSize) - 1);
+				ByteHelper.InsertAt(block.Data, split[0], blockTotalOffset / wordSize);
 
 				// Add new block at the end
 				block = new FirmwareImageBlock((ushort)(block.BlockNumber + 1));

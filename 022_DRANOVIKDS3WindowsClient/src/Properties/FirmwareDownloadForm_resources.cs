@@ -26,7 +26,7 @@ namespace DRANOVIK.DS3.Windows.Client.Properties
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("DRANOVIK.DS3.Windows.Client.Properties.FirmwareDownloadForm.resources", typeof(FirmwareDownloadForm_resources).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("DRANOVIK.DS3.Windows.Client.Properties.FirmwareDownloadForm", typeof(FirmwareDownloadForm_resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using DRANOVIK.DS3.Core;
+using DRANOVIK.DS3.Core.Interfaces;
+using DRANOVIK.DS3.Core.Inverters;
+using DRANOVIK.DS3.Core.MeasurementRecorders;
+using DRANOVIK.DS3.Core.Protocols;
+using DRANOVIK.DS3.Core.Security;
+using DRANOVIK.DS3.Core.Updates;
+using DRANOVIK.DS3.Management;
+using DRANOVIK.DS3.Windows.Client;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace DS3.Tests
+{
+	/// <summary>
+	/// The monitoring and tool jobs of the client (issue 14): recording, solar sensor, bin to dat,
+	/// installation, batch and updates, through the classes their forms run.
+	/// </summary>
+	public class ToolJobsTests : IClassFixture<DeviceStandIn>, IDisposable
+	{
+		private readonly DeviceStandIn standIn;
+		private readonly string temp = Path.Combine(Path.GetTempPath(), "ds3-tooljobs-" + Guid.NewGuid().ToString("N"));
+
+		public ToolJobsTests(DeviceStandIn standIn)
+		{
+			this.standIn = standIn;
+			ApplicationManagement.Initialize();
+			Directory.CreateDirectory(temp);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(temp, true);
+		}
+
+		#region Helpers
+
+		/// <summary>An inverter of the stand-in, found on its serial port.</summary>
+		private IInverter StandInInverter(int address, int variant)
+		{
+			Assert.True(standIn.PreloadActive, "The tests must run with the stand-in's preload library (LD_PRELOAD).");
+			IInterface serial = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232");
+			IPort port = serial.GetPorts().Cast<IPort>().Single(p => p.Name == DeviceStandIn.PortName);
+			// The connection of a port is shared in the process: one an earlier test class left open
+			// still reads from the pseudo-terminal of that class's stand-in.
+			IConnection connection = port.GetConnection();
+			while (connection.IsOpen && connection.Close())
+			{
+			}
+			InverterIdentification identification = new InverterIdentification { Address = address, Type = DeviceStandIn.DeviceType, Variant = variant };
+			IProtocol protocol = Context.Get<IProtocolManager>().FindBestProtocol(port.Interface, identification);
+			IInverter inverter = protocol.CreateFinder(port, new ConfigurationValueCollection()).FindInverter(identification);
+			Assert.NotNull(inverter);
+			return inverter;
+		}
+
+		private static IInverterType Solivia11kType()
+		{
+			return Context.Get<IInverterManager>().LoadInverterTypes().Cast<IInverterType>().Single(t => t.GetType().Name == "Solivia11kG4TRInverterType");
+		}
+
+		#endregion
+
+		[Fact]
+		public void RecordingTwoInvertersOfTheStandInWritesDatRows()
+		{
+			IInverter first = StandInInverter(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
+			IInverter second = StandInInverter(DeviceStandIn.SecondAddress, DeviceStandIn.SecondVariant);
+			DatFileRecorder recorder = new DatFileRecorder { Settings = "GlobalData_Date,GlobalData_Time,SetupCountry_Country", Directory = temp };
+			recorder.Inverters.Add(first);
+			recorder.Inverters.Add(second);
+
+			recorder.StartRecording();
+			Thread.Sleep(3500);
+			recorder.StopRecording();
+
+			Assert.False(recorder.IsRecording);
+			Assert.Equal(2, recorder.WrittenFiles.Count);
+			foreach (int address in new[] { DeviceStandIn.FirstAddress, DeviceStandIn.SecondAddress })
+			{
+				string[] lines = File.ReadAllLines(recorder.WrittenFiles.Single(f => f.Contains("_" + address + "_")));
+				Assert.Contains("RS485 ID: " + address, lines);
+				int legend = Array.IndexOf(lines, "timestamp");
+				Assert.Equal("SetupCountry_Country", lines[legend + 1]);
+				string[] rows = lines.Skip(legend + 3).ToArray();
+				Assert.True(rows.Length >= 2, "rows: " + rows.Length);
+				Assert.All(rows, row => Assert.Matches(@"^\d\d:\d\d:\d\d\t\d+\.00$", row));
+			}
+		}
+
+		[Fact]
+		public void TheSolarSensorIsStoredUnderTheKeysTheRecordingReads()
+		{
+			IPort port = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232").GetPorts().Cast<IPort>().First();
+			ConfigurationValueCollection configuration = new ConfigurationValueCollection { { "RS232_BaudRate", "19200" }, { "SAD", "old" } };
+
+			SolarSensorForm.Store(configuration, port, "7017", 5, 2, 1500);
+
+			Assert.True(SolarSensorForm.HasSensor(configuration));
+			// The keys as MainForm.RecordSingleInverter reads them.
+			Assert.Equal("RS232", configuration.Get("SInterface", ""));
+			Assert.Equal(port.ID, configuration.Get("SPort", ""));
+			Assert.Equal("5", configuration.Get("SAddress", ""));
+			Assert.Equal("7017", configuration.Get("sADType", ""));
+			Assert.Equal("2", configuration.Get("SAD", ""));
+			Assert.Equal("1500", configuration.Get("SMaxIrradiance", ""));
+			Assert.Equal(7, configuration.Count);
+			SolarSensorForm.Remove(configuration);
+			Assert.Equal(new[] { "RS232_BaudRate" }, configuration.Select(v => v.ID).ToArray());
+		}
+
+		[Fact]
+		public void ABinFileConvertsToTheExpectedDat()
+		{
+			// Header: "**", a length, the fields (command, read sub command, length): date, time,
+			// SetupCountry_Country, SetupScControl_LockVariant; then "**\r\n" and the records, each 11
+			// bytes of its own and per field a validity byte and the value (numbers low byte first).
+			List<byte> bin = new List<byte> { 0x2A, 0x2A, 0, 0, 0, 2, 0x00, 0x05, 3, 0x00, 0x06, 3, 0x01, 0x02, 1, 0x01, 0x06, 2, 0x2A, 0x2A, 0x0D, 0x0A };
+			foreach (byte second in new byte[] { 5, 6 })
+			{
+				bin.AddRange(new byte[] { 0x23, 0x23, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
+				bin.AddRange(new byte[] { 0, 24, 12, 25, 0, 13, 14, second, 0, 6, 0, 0x57, 0x17 });
+			}
+			string binFile = Path.Combine(temp, "log.bin");
+			File.WriteAllBytes(binFile, bin.ToArray());
+			IInverter inverter = BinToDatConverterForm.CreateInverter(Solivia11kType(), 113);
+
+			List<string> written = BinToDatConverterForm.Convert(binFile, inverter, temp);
+
+			Assert.Equal(new[] { Path.Combine(temp, "20251224_log.dat") }, written);
+			string expected = string.Join(Environment.NewLine, new[]
+			{
+				"113", "-------------------", inverter.Identification.Description, "Serial Number: ", "RS485 ID: 0",
+				"AC Firmware Revision: 0.0.0.0", "Variant: 113", "Type: 0", "Port: ---", "Baudrate: ---", "-------------------",
+				"timestamp", "SetupCountry_Country", "SetupScControl_LockVariant", "",
+				"13:14:05\t6.00\t5975.00", "13:14:06\t6.00\t5975.00"
+			});
+			Assert.Equal(expected, File.ReadAllText(written[0]));
+		}
+
+		[Fact]
+		public void TheInstallationWritesTheCollectedSettingsToTheStandIn()
+		{
+			IInverter inverter = StandInInverter(DeviceStandIn.SecondAddress, DeviceStandIn.SecondVariant);
+			inverter.Connect();
+			InverterSettingValueDictionary settings = new InverterSettingValueDictionary();
+			// As the panels collect them: a byte, a spin editor's decimal, a check box's bool.
+			settings.Add("SystemSetup_CountryCode", new InverterSettingValue(new InverterSetting { ID = "SystemSetup_CountryCode" }, (byte)28));
+			settings.Add("VdeLvdMvd_OVLimit", new InverterSettingValue(new InverterSetting { ID = "VdeLvdMvd_OVLimit" }, 258m));
+			settings.Add("SystemSetup_ActivatePowerBalancingTimeout", new InverterSettingValue(new InverterSetting { ID = "SystemSetup_ActivatePowerBalancingTimeout" }, true));
+			bool success;
+
+			Dictionary<string, string> results = InstallationWriteStep.WriteSettings(inverter, settings, out success);
+			inverter.Disconnect();
+
+			Assert.True(success, string.Join("; ", results.Select(r => r.Key + ": " + r.Value)));
+			Assert.Equal("Stored", results["Setup_UpdateEEPROM"]);
+			IInverter reader = StandInInverter(DeviceStandIn.SecondAddress, DeviceStandIn.SecondVariant);
+			reader.LoadSettings(true, false, "SystemSetup_CountryCode", "VdeLvdMvd_OVLimit", "SystemSetup_ActivatePowerBalancingTimeout");
+			Assert.Equal((byte)28, reader.GetSettingValueValue("SystemSetup_CountryCode"));
+			Assert.Equal((short)258, reader.GetSettingValueValue("VdeLvdMvd_OVLimit"));
+			Assert.Equal((byte)1, reader.GetSettingValueValue("SystemSetup_ActivatePowerBalancingTimeout"));
+		}
+
+		[Fact]
+		public void ABatchIsWrittenToTheStandInsInvertersAndAnUnsignedBatchFileIsRefused()
+		{
+			string unsigned = Path.Combine(temp, "batch.xml");
+			File.WriteAllText(unsigned, "<settings><setting id='SetupCountry_Country' value='3' /></settings>");
+			Assert.Throws<SecurityException>(() => Context.Get<IProtocolManager>().LoadBatchOperationFromFile(unsigned, Solivia11kType()));
+
+			BatchOperation batch = new BatchOperation { InverterType = Solivia11kType() };
+			IInverter probe = StandInInverter(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
+			batch.Values.Add(new InverterSettingValue(probe.Type.FindSupportedSetting(probe, "SetupCountry_Country"), (byte)5));
+			foreach (int[] device in new[] { new[] { DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant }, new[] { DeviceStandIn.SecondAddress, DeviceStandIn.SecondVariant } })
+			{
+				IInverter inverter = StandInInverter(device[0], device[1]);
+				batch.Inverters.Add(new InverterRegistration { Identification = inverter.Identification, Inverter = inverter, InterfaceID = "RS232", PortID = inverter.Port.ID });
+			}
+
+			Dictionary<IInverterRegistration, string> results = BatchOperationForm.Run(batch);
+
+			Assert.Equal(new[] { "1 of 1 values written.", "1 of 1 values written." }, results.Values.ToArray());
+			foreach (IInverterRegistration registration in batch.Inverters)
+			{
+				Assert.Equal(InverterStatus.Disconnected, registration.Inverter.Status);
+				IInverter reader = StandInInverter(registration.Identification.Address, registration.Identification.Variant);
+				reader.LoadSettings(true, false, "SetupCountry_Country");
+				Assert.Equal((byte)5, reader.GetSettingValueValue("SetupCountry_Country"));
+			}
+		}
+
+		/// <summary>The update manager with its folders in the test's folder.</summary>
+		private class TemporaryUpdateManager : UpdateManager
+		{
+			public string Root;
+			public override string GetUpdateDirectory() { return Folder("updates"); }
+			public override string GetFirmwareDirectory() { return Folder("firmware"); }
+			public override string GetNewFilesDirectory() { return Folder("newfiles"); }
+			public override string GetUpdateLocalFileName(Update update) { return Path.Combine(GetUpdateDirectory(), update.FileName); }
+			private string Folder(string name) { return Directory.CreateDirectory(Path.Combine(Root, name)).FullName; }
+		}
+
+		[Fact]
+		public void UpdatesAreFetchedAndUnpackedAndAnUnreachableLocationIsReported()
+		{
+			string location = Directory.CreateDirectory(Path.Combine(temp, "location")).FullName;
+			using (ZipOutputStream zip = new ZipOutputStream(File.Create(Path.Combine(location, "fw.zip"))))
+			{
+				zip.PutNextEntry(new ZipEntry("inverter.firmware.zip"));
+				byte[] content = Encoding.ASCII.GetBytes("firmware");
+				zip.Write(content, 0, content.Length);
+			}
+			TemporaryUpdateManager manager = new TemporaryUpdateManager { Root = temp };
+			UpdateCollection updates = new UpdateCollection
+			{
+				new Update { FileName = "fw.zip", Type = UpdateType.Firmwares, Version = new Version(9, 0) },
+				new Update { FileName = "missing.zip", Type = UpdateType.Firmwares, Version = new Version(9, 0) }
+			};
+
+			UpdateResult result = DownloadUpdatesForm.Install(manager, updates, location);
+
+			Assert.Equal("firmware", File.ReadAllText(Path.Combine(manager.GetFirmwareDirectory(), "inverter.firmware.zip")));
+			Assert.Equal(new[] { "missing.zip" }, result.FailedUpdates.Select(u => u.FileName).ToArray());
+			Assert.False(result.RequiresApplicationRestart);
+			Assert.Empty(Directory.GetFiles(manager.GetUpdateDirectory()));
+
+			// The program's update location is not reachable here: the check tells so.
+			Exception failure = Assert.ThrowsAny<Exception>(() => DownloadUpdatesForm.FindUpdates(manager));
+			Assert.StartsWith("The update location cannot be read", DownloadUpdatesForm.DescribeFailure(failure));
+		}
+	}
+}
