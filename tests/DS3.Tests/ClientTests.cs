@@ -13,6 +13,7 @@ using System.Xml;
 using DRANOVIK.DS3.Core;
 using DRANOVIK.DS3.Core.Common;
 using DRANOVIK.DS3.Core.Configuration;
+using DRANOVIK.DS3.Core.Interfaces;
 using DRANOVIK.DS3.Core.Inverters;
 using DRANOVIK.DS3.Management;
 using DRANOVIK.DS3.Windows.Client;
@@ -493,6 +494,27 @@ namespace DS3.Tests
 		{
 			this.standIn = standIn;
 			Assert.True(standIn.PreloadActive, "The tests must run with the stand-in's preload library (LD_PRELOAD).");
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			// An inverter the test deleted keeps the serial port open; the port is closed as the
+			// ribbon's Disconnect does, so the next test finds it closed.
+			if (Window == null)
+			{
+				return;
+			}
+			IPort port = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232")
+				.GetPorts().Cast<IPort>().FirstOrDefault(p => p.Name == DeviceStandIn.PortName);
+			if (port != null)
+			{
+				IConnection connection = port.GetConnection();
+				while (connection.IsOpen)
+				{
+					connection.Close();
+				}
+			}
 		}
 
 		/// <summary>The inverter at address 1 of the stand-in and the one at address 3, in one group.</summary>
