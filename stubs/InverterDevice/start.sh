@@ -14,8 +14,9 @@
 #   --locator  also start a gateway in the network namespace of netns.sh, which answers the
 #              locator of the "Ethernet" interface and TCP at 10.254.77.2:5550
 #   --state    where pid files and logs go (default /tmp/ds3-inverter-device); stop.sh takes it too
-#   after --    the stand-in's own arguments (--device ..., --log ..., --verbose); default: two
-#              inverters at the addresses 1 and 3
+#   after --    the stand-in's own arguments (--device ..., --sensor ..., --log ..., --verbose);
+#              default: two inverters at the addresses 1 and 3 (the variant lock of 3 open) and
+#              an irradiation sensor at module address 1
 #
 # The program must run with LD_PRELOAD=<repo>/bin/libptymodem.so to open the port (see README.md).
 set -euo pipefail
@@ -37,7 +38,8 @@ done
 devices=("$@")
 if [ ${#devices[@]} -eq 0 ]; then
   devices=(--device "1:2:113:EOE46010287:1.2.17,definition=Solivia11kG4TR/1_2_17_Settings.xml"
-           --device "3:2:111:EOE46010288:1.2.9,definition=Solivia11kG4TR/Settings.xml")
+           --device "3:2:111:EOE46010288:1.2.9,definition=Solivia11kG4TR/Settings.xml,SetupScControl_LockVariant=0"
+           --sensor 1)
 fi
 
 # A stand-in started before with the same state folder is stopped first.

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using DRANOVIK.DS3.Core;
@@ -31,6 +32,9 @@ namespace DS3.Tests
 		public const int FirstAddress = 1, FirstVariant = 113;
 		public const int SecondAddress = 3, SecondVariant = 111;
 		public const string FirstSerialNumber = "TESTSERIAL001";
+		/// <summary>The irradiation sensor: its module address and the volts it reads.</summary>
+		public const int SensorAddress = 2;
+		public const double SensorVolts = 4.5;
 
 		private readonly string state = Path.Combine(Path.GetTempPath(), "ds3-device-tests-" + testRun);
 
@@ -46,7 +50,8 @@ namespace DS3.Tests
 				"--device", string.Format("{0}:{1}:{2}:EOE46010287:1.2.17,serial={3},definition=Solivia11kG4TR/1_2_17_Settings.xml",
 					FirstAddress, DeviceType, FirstVariant, FirstSerialNumber),
 				"--device", string.Format("{0}:{1}:{2}:EOE46010288:1.2.9,definition=Solivia11kG4TR/Settings.xml",
-					SecondAddress, DeviceType, SecondVariant)
+					SecondAddress, DeviceType, SecondVariant),
+				"--sensor", string.Format(CultureInfo.InvariantCulture, "{0}:{1}", SensorAddress, SensorVolts)
 			};
 			string[] common = { "--port", PortName, "--tcp", GatewayAddress + ":5550", "--state", state };
 			// The locator's gateway needs a network namespace, which only root can make; without

@@ -33,6 +33,8 @@ namespace DS3.Tests
 		public static readonly string PortName = "/dev/ttyUSB" + (200000 + testRun);
 		public const int G4Address = 1, G4Type = 2, G4Variant = 113;
 		public const int G3Address = 5, G3Type = 4, G3Variant = 9;
+		/// <summary>A second G4 inverter whose variant lock is open.</summary>
+		public const int OpenG4Address = 2;
 
 		private readonly string root;
 
@@ -50,6 +52,7 @@ namespace DS3.Tests
 			PreloadActive = File.ReadAllText("/proc/self/maps").Contains("libptymodem.so");
 			Run("start.sh", "--port", PortName, "--no-tcp", "--state", State, "--", "--verbose",
 				"--device", string.Format("{0}:{1}:{2}:EOE46010287:1.2.17,serial=MAINT113001,definition=Solivia11kG4TR/1_2_17_Settings.xml", G4Address, G4Type, G4Variant),
+				"--device", string.Format("{0}:{1}:{2}:EOE46010287:1.2.17,serial=MAINT113002,definition=Solivia11kG4TR/1_2_17_Settings.xml,SetupScControl_LockVariant=0", OpenG4Address, G4Type, G4Variant),
 				"--device", string.Format("{0}:{1}:{2}:EOE00000005:2.1,serial=MAINTG3005,definition=SI2000", G3Address, G3Type, G3Variant),
 				"--log", G3Address + ":4:2:30", "--log", G3Address + ":7:1:10");
 		}
@@ -406,25 +409,35 @@ namespace DS3.Tests
 		}
 
 		/// <summary>
-		/// J20: the variant form reads the G4 inverter's variant and its variant lock; the
-		/// stand-in's lock (5975) keeps the variant from being changed.
+		/// J20: the variant form reads the G4 inverter's variant and its variant lock; a lock of
+		/// 5975 keeps the variant, an open lock lets the inverter and its registration take the new
+		/// variant over.
 		/// </summary>
 		[Fact]
-		public void SetVariantShowsTheVariantsAndKeepsALockedVariant()
+		public void SetVariantKeepsALockedVariantAndChangesAnOpenOne()
 		{
-			IInverterRegistration registration = G4();
-			using (SetVariantForm form = new SetVariantForm(registration))
+			IInverterRegistration locked = G4();
+			IInverterRegistration open = Registration(MaintenanceStandIn.OpenG4Address, MaintenanceStandIn.G4Type, MaintenanceStandIn.G4Variant, "MAINT113002", new Version(1, 2, 17));
+			foreach (IInverterRegistration registration in new[] { locked, open })
 			{
-				bool completed = false;
-				form.Completed += delegate { completed = true; };
-				form.Show();
-				WaitFor(() => completed, 20, "the inverter's variant");
+				using (SetVariantForm form = new SetVariantForm(registration))
+				{
+					int completed = 0;
+					form.Completed += delegate { completed++; };
+					form.Show();
+					WaitFor(() => completed == 1, 20, "the inverter's variant");
+					Assert.Equal(MaintenanceStandIn.G4Variant, form.CurrentVariant);
+					Assert.Equal(registration == locked, form.IsLocked);
 
-				Assert.Equal(MaintenanceStandIn.G4Variant, form.CurrentVariant);
-				Assert.True(form.IsLocked);
-				Assert.False(form.SetVariant(111));
-				Assert.Equal(MaintenanceStandIn.G4Variant, registration.Identification.Variant);
+					Assert.Equal(registration == open, form.SetVariant(111));
+					WaitFor(() => !form.IsBusy, 20, "the variant written");
+					Assert.Equal(registration == open ? 111 : MaintenanceStandIn.G4Variant, registration.Identification.Variant);
+				}
 			}
+			// The registration's new inverter object, connected as MainForm connects it.
+			open.Connect();
+			Assert.Equal(111, Convert.ToInt32(ReadBack(open, SetVariantForm.InverterTypeSettingID)) & 0xFF);
+			Assert.Equal("SOLIVIA 10 EU G4 TR EVR", open.Identification.Description);
 		}
 
 		/// <summary>

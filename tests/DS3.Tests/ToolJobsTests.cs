@@ -12,6 +12,7 @@ using DRANOVIK.DS3.Core.Protocols;
 using DRANOVIK.DS3.Core.Security;
 using DRANOVIK.DS3.Core.Updates;
 using DRANOVIK.DS3.Management;
+using DRANOVIK.DS3.Protocols.Common;
 using DRANOVIK.DS3.Windows.Client;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
@@ -41,8 +42,8 @@ namespace DS3.Tests
 
 		#region Helpers
 
-		/// <summary>An inverter of the stand-in, found on its serial port.</summary>
-		private IInverter StandInInverter(int address, int variant)
+		/// <summary>The stand-in's serial port, its connection closed.</summary>
+		private IPort StandInPort()
 		{
 			Assert.True(standIn.PreloadActive, "The tests must run with the stand-in's preload library (LD_PRELOAD).");
 			IInterface serial = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232");
@@ -53,6 +54,13 @@ namespace DS3.Tests
 			while (connection.IsOpen && connection.Close())
 			{
 			}
+			return port;
+		}
+
+		/// <summary>An inverter of the stand-in, found on its serial port.</summary>
+		private IInverter StandInInverter(int address, int variant)
+		{
+			IPort port = StandInPort();
 			InverterIdentification identification = new InverterIdentification { Address = address, Type = DeviceStandIn.DeviceType, Variant = variant };
 			IProtocol protocol = Context.Get<IProtocolManager>().FindBestProtocol(port.Interface, identification);
 			IInverter inverter = protocol.CreateFinder(port, new ConfigurationValueCollection()).FindInverter(identification);
@@ -95,22 +103,35 @@ namespace DS3.Tests
 		}
 
 		[Fact]
-		public void TheSolarSensorIsStoredUnderTheKeysTheRecordingReads()
+		public void TheSolarSensorIsFoundStoredAndReadAsTheRecordingReadsIt()
 		{
-			IPort port = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232").GetPorts().Cast<IPort>().First();
+			IPort port = StandInPort();
+			IProtocol protocol = Context.Get<IProtocolManager>().FindBestProtocol(port.Interface, new InverterIdentification { PartNumber = DatFileRecorder.SensorPartNumber });
+			IInverterFinder finder = protocol.CreateFinder(port, SolarSensorForm.CreateSensorConfiguration("7017", 3, 1200));
+			((InverterFinder)finder).LastAddress = DeviceStandIn.SensorAddress + 1;
+
+			finder.Find();
+
+			// The inverters at 1 and 3 do not answer the sensor's requests.
+			Assert.Equal(new[] { DeviceStandIn.SensorAddress }, finder.FoundInverters.Cast<IInverter>().Select(i => i.Identification.Address).ToArray());
 			ConfigurationValueCollection configuration = new ConfigurationValueCollection { { "RS232_BaudRate", "19200" }, { "SAD", "old" } };
-
-			SolarSensorForm.Store(configuration, port, "7017", 5, 2, 1500);
-
+			SolarSensorForm.Store(configuration, port, "7017", DeviceStandIn.SensorAddress, 3, 1200);
 			Assert.True(SolarSensorForm.HasSensor(configuration));
-			// The keys as MainForm.RecordSingleInverter reads them.
-			Assert.Equal("RS232", configuration.Get("SInterface", ""));
-			Assert.Equal(port.ID, configuration.Get("SPort", ""));
-			Assert.Equal("5", configuration.Get("SAddress", ""));
-			Assert.Equal("7017", configuration.Get("sADType", ""));
-			Assert.Equal("2", configuration.Get("SAD", ""));
-			Assert.Equal("1500", configuration.Get("SMaxIrradiance", ""));
-			Assert.Equal(7, configuration.Count);
+			Assert.Equal(new[] { "RS232", port.ID, "2", "7017", "3", "1200" }, new[] { "SInterface", "SPort", "SAddress", "sADType", "SAD", "SMaxIrradiance" }.Select(k => configuration.Get(k, "")).ToArray());
+
+			// The sensor as MainForm.RecordSingleInverter builds it from these keys.
+			InverterRegistration sensor = new InverterRegistration
+			{
+				Identification = new InverterIdentification { Address = DeviceStandIn.SensorAddress, PartNumber = "SolarSensor", Description = "3", AcFirmwareRevision = new Version(0, 0, 0, 0), ID = "7017" },
+				Configuration = new ConfigurationValueCollection { { "SPort", port.ID }, { "SADType", "7017" }, { "SAddress", "2" }, { "SAD", "3" }, { "SMaxIrradiance", "1200" }, { "RS232_BaudRate", "9600" } },
+				InterfaceID = "RS232",
+				PortID = port.ID
+			};
+			Context.Get<IInverterManager>().InitializeInverterRegistration(sensor);
+			sensor.Connect();
+			object irradiation = sensor.Inverter.Type.CollectMeasurements(sensor.Inverter, null)[0].Value;
+			sensor.Inverter.Disconnect();
+			Assert.Equal(DeviceStandIn.SensorVolts * 120, Convert.ToDouble(irradiation), 3);
 			SolarSensorForm.Remove(configuration);
 			Assert.Equal(new[] { "RS232_BaudRate" }, configuration.Select(v => v.ID).ToArray());
 		}

@@ -10,11 +10,35 @@ namespace InverterDevice
 	public sealed class Bus
 	{
 		private readonly Dictionary<int, Device> devices = new Dictionary<int, Device>();
+		private readonly Dictionary<int, Sensor> sensors = new Dictionary<int, Sensor>();
 		private readonly object gate = new object();
 
 		public bool Verbose { get; set; }
 
 		public IEnumerable<Device> Devices { get { return devices.Values; } }
+		public IEnumerable<Sensor> Sensors { get { return sensors.Values; } }
+
+		public void Add(Sensor sensor)
+		{
+			if (sensor.Address < 0 || sensor.Address > 0xFF || sensors.ContainsKey(sensor.Address))
+				throw new ArgumentException(string.Format("Address {0} is no free sensor address (0 to 255).", sensor.Address));
+			sensors.Add(sensor.Address, sensor);
+		}
+
+		/// <summary>Carries an ASCII request (without CR) to the irradiation sensors; returns the
+		/// answer without CR, or null when none answers.</summary>
+		public string Handle(string request, string via)
+		{
+			Sensor sensor;
+			string reply = null;
+			lock (gate) {
+				if (sensors.TryGetValue(Sensor.AddressOf(request), out sensor))
+					reply = sensor.Handle(request);
+			}
+			if (Verbose)
+				Log("{0}: {1} -> {2}", via, request, reply ?? "(no answer)");
+			return reply;
+		}
 
 		public void Add(Device device)
 		{

@@ -153,6 +153,11 @@ namespace InverterDevice
 				}
 				return true;
 			}
+			// The variant lock: 5975 keeps the type and variant from being written.
+			byte[] variantLock;
+			if (definition.Id == "GlobalData_InvType" && values.TryGetValue("SetupScControl_LockVariant", out variantLock)
+				&& variantLock.Length == 2 && (variantLock[0] << 8 | variantLock[1]) == 5975)
+				return false;
 			switch (definition.CommandType) {
 				case "DateSettingCommand":
 					return SetDate(data);

@@ -20,12 +20,16 @@ namespace InverterDevice
 
   mono InverterDevice.exe --device SPEC [--device SPEC ...] [options]
 
-  --device ADDRESS:TYPE:VARIANT:PARTNUMBER:FIRMWARE[,serial=TEXT][,hardware=X.Y][,definition=ASSEMBLY[/FILE]]
+  --device ADDRESS:TYPE:VARIANT:PARTNUMBER:FIRMWARE[,serial=TEXT][,hardware=X.Y][,definition=ASSEMBLY[/FILE]][,SETTING=VALUE]
         one inverter at a bus address (1-254), e.g. 1:2:113:EOE46010287:1.2.17,definition=Solivia11kG4TR/1_2_17_Settings.xml
         TYPE and VARIANT are the high and low byte of GlobalData_InvType. The settings (commands,
         sizes, initial values) come from the definition FILE (default Settings.xml) of ASSEMBLY
         (a short name means DRANOVIK.DS3.Inverters.<name>) and its parents; without a definition,
-        from CommonSettings.xml of DRANOVIK.DS3.Protocols.Common.
+        from CommonSettings.xml of DRANOVIK.DS3.Protocols.Common. SETTING=VALUE sets the value a
+        setting holds at the start, e.g. SetupScControl_LockVariant=0 (variant lock open).
+  --sensor ADDRESS[:VOLTS]
+        an irradiation sensor (analog input module, 011's ASCII protocol) on the serial line at a
+        module address (0-255), every channel reading VOLTS (default 5.0; 10 V = maximum irradiance)
   --log ADDRESS:CATEGORY:DETAILS[:MINUTES_AGO]
         adds a line to the error log of a device (categories and detail bits as in its Errors.xml)
   --definitions PATH
@@ -57,6 +61,7 @@ namespace InverterDevice
 			var library = new DefinitionLibrary();
 			var deviceSpecs = new List<string>();
 			var logSpecs = new List<string>();
+			var sensorSpecs = new List<string>();
 			var tcp = new List<IPEndPoint>();
 			string serial = null, locator = null, gatewayIp = null, mac = null;
 			bool verbose = false;
@@ -71,6 +76,7 @@ namespace InverterDevice
 				switch (arg) {
 					case "--device": deviceSpecs.Add(value()); break;
 					case "--log": logSpecs.Add(value()); break;
+					case "--sensor": sensorSpecs.Add(value()); break;
 					case "--definitions": library.AddPlace(value()); break;
 					case "--serial": serial = value(); break;
 					case "--tcp": tcp.Add(ParseEndPoint(value())); break;
@@ -88,7 +94,7 @@ namespace InverterDevice
 			}
 			if (library.Places.Count == 0)
 				library.AddPlace(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
-			if (deviceSpecs.Count == 0 && locator == null)
+			if (deviceSpecs.Count == 0 && sensorSpecs.Count == 0 && locator == null)
 				throw new ArgumentException("No --device given.");
 			if (serial == null && tcp.Count == 0 && locator == null)
 				throw new ArgumentException("Give --serial, --tcp and/or --udp-locator.");
@@ -98,10 +104,19 @@ namespace InverterDevice
 				bus.Add(ParseDevice(spec, library));
 			foreach (string spec in logSpecs)
 				AddLogLine(bus, spec);
+			foreach (string spec in sensorSpecs) {
+				string[] fields = spec.Split(':');
+				double volts = fields.Length > 1 ? double.Parse(fields[1], CultureInfo.InvariantCulture) : 5.0;
+				if (fields.Length > 2 || volts < -10 || volts > 10)
+					throw new ArgumentException("--sensor " + spec + ": expected ADDRESS[:VOLTS], VOLTS from -10 to 10.");
+				bus.Add(new Sensor(ParseByte(fields[0], "sensor address"), volts));
+			}
 
 			Console.WriteLine("InverterDevice: stand-in for inverters, their RS485 bus and an Ethernet gateway (no real device).");
 			foreach (Device device in bus.Devices)
 				Console.WriteLine("  device at " + device);
+			foreach (Sensor sensor in bus.Sensors)
+				Console.WriteLine("  sensor at " + sensor);
 
 			if (serial != null) {
 				new SerialServer(bus, serial).Start();
@@ -137,6 +152,7 @@ namespace InverterDevice
 			string serialNumber = string.Format(CultureInfo.InvariantCulture, "STANDIN{0:D3}{1:D3}", variant, address);
 			Version hardware = new Version(1, 0);
 			string assembly = DefinitionLibrary.ProtocolsCommon, file = DefinitionLibrary.CommonSettingsFile;
+			var initial = new Dictionary<string, string>();
 
 			foreach (string item in items.Skip(1)) {
 				int equals = item.IndexOf('=');
@@ -159,10 +175,17 @@ namespace InverterDevice
 						break;
 					}
 					default:
-						throw new ArgumentException("--device " + spec + ": unknown key " + key + ".");
+						// A setting id: the value the device holds at the start.
+						initial[key] = value;
+						break;
 				}
 			}
 			var definitions = library.LoadSettings(assembly, file);
+			foreach (var pair in initial) {
+				if (!definitions.ContainsKey(pair.Key))
+					throw new ArgumentException("--device " + spec + ": unknown key " + pair.Key + " (no such setting).");
+				definitions[pair.Key].Initial = pair.Value;
+			}
 			return new Device(address, type, variant, partNumber, firmware, serialNumber, hardware, definitions, assembly + "/" + file);
 		}
 

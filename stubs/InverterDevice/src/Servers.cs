@@ -15,7 +15,8 @@ namespace InverterDevice
 {
 	/// <summary>
 	/// The bus behind a serial line: reads requests from the stand-in's end of the
-	/// pseudo-terminal pair and writes the replies back. A frame that stalls for longer than
+	/// pseudo-terminal pair and writes the replies back; the irradiation sensors' ASCII requests
+	/// share the line. A frame that stalls for longer than
 	/// <see cref="FrameGap" /> is dropped, as a device drops a broken frame.
 	/// </summary>
 	public sealed class SerialServer
@@ -43,6 +44,7 @@ namespace InverterDevice
 			var reader = new FrameReader(Frame.ENQ);
 			byte[] buffer = new byte[512];
 			DateTime last = DateTime.MinValue;
+			string line = null;
 			try {
 				while (true) {
 					int count = stream.Read(buffer, 0, buffer.Length);
@@ -51,10 +53,30 @@ namespace InverterDevice
 						continue;
 					}
 					DateTime now = DateTime.UtcNow;
-					if (reader.InFrame && now - last > FrameGap)
+					if (now - last > FrameGap) {
 						reader.Reset();
+						line = null;
+					}
 					last = now;
 					for (int i = 0; i < count; i++) {
+						// An ASCII request of an irradiation sensor: '#' outside a frame, up to CR
+						// (STX, which no such request holds, starts a frame instead).
+						if (buffer[i] == Frame.STX)
+							line = null;
+						if (line != null || (!reader.InFrame && buffer[i] == '#')) {
+							if (buffer[i] != '\r') {
+								line = (line ?? "") + (char)buffer[i];
+								continue;
+							}
+							string answer = bus.Handle(line, "serial");
+							line = null;
+							if (answer != null) {
+								byte[] text = System.Text.Encoding.ASCII.GetBytes(answer + "\r");
+								stream.Write(text, 0, text.Length);
+								stream.Flush();
+							}
+							continue;
+						}
 						Frame request = reader.Feed(buffer[i]);
 						if (request == null)
 							continue;
