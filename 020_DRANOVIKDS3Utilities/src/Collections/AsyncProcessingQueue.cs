@@ -13,6 +13,9 @@ namespace DRANOVIK.DS3.Utilities.Collections
 	{
 		private readonly Queue<T> items = new Queue<T>();
 		private readonly Action<T> processItem;
+		// Held while an item is processed: a worker that Stop has ended may still finish its item
+		// when a new worker has been started, and the two must not process at the same time.
+		private readonly object processing = new object();
 		private Thread worker;
 		private volatile bool isRunning;
 
@@ -72,14 +75,19 @@ namespace DRANOVIK.DS3.Utilities.Collections
 				T item;
 				lock (items)
 				{
-					while (isRunning && items.Count == 0)
+					// A worker that Stop has ended leaves, even when EnsureStarted has started a
+					// new one before it woke up.
+					while (isRunning && worker == Thread.CurrentThread && items.Count == 0)
 					{
 						Monitor.Wait(items);
 					}
-					if (!isRunning) return;
+					if (!isRunning || worker != Thread.CurrentThread) return;
 					item = items.Dequeue();
 				}
-				processItem(item);
+				lock (processing)
+				{
+					processItem(item);
+				}
 			}
 		}
 	}
