@@ -505,16 +505,7 @@ namespace DS3.Tests
 			{
 				return;
 			}
-			IPort port = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232")
-				.GetPorts().Cast<IPort>().FirstOrDefault(p => p.Name == DeviceStandIn.PortName);
-			if (port != null)
-			{
-				IConnection connection = port.GetConnection();
-				while (connection.IsOpen)
-				{
-					connection.Close();
-				}
-			}
+			DeviceStandIn.CloseSerialConnection();
 		}
 
 		/// <summary>The inverter at address 1 of the stand-in and the one at address 3, in one group.</summary>

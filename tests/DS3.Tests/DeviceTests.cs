@@ -78,7 +78,49 @@ namespace DS3.Tests
 
 		public void Dispose()
 		{
-			Run("stop.sh", "--state", state);
+			// The port's connection outlives the stand-in; left open, the next class's stand-in
+			// would not hear it.
+			try
+			{
+				CloseSerialConnection();
+			}
+			finally
+			{
+				Run("stop.sh", "--state", state);
+			}
+		}
+
+		/// <summary>The stand-in's serial port as the RS232 interface lists it; null when it is not listed.</summary>
+		public static IPort SerialPort()
+		{
+			return Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232")
+				.GetPorts().Cast<IPort>().FirstOrDefault(p => p.Name == PortName);
+		}
+
+		/// <summary>Closes the port's connection, which is shared in the process and counts its
+		/// users, until it is closed: one a test left open still reads from this stand-in's
+		/// pseudo-terminal.</summary>
+		public static void CloseSerialConnection()
+		{
+			IPort port = SerialPort();
+			if (port != null)
+			{
+				IConnection connection = port.GetConnection();
+				while (connection.IsOpen && connection.Close())
+				{
+				}
+			}
+		}
+
+		/// <summary>An inverter object of its own for an inverter of the stand-in, found on its serial port.</summary>
+		public static IInverter FindInverter(int address, int variant)
+		{
+			IPort port = SerialPort();
+			InverterIdentification identification = new InverterIdentification { Address = address, Type = DeviceType, Variant = variant };
+			IProtocol protocol = Context.Get<IProtocolManager>().FindBestProtocol(port.Interface, identification);
+			IInverter inverter = protocol.CreateFinder(port, new ConfigurationValueCollection()).FindInverter(identification);
+			Assert.NotNull(inverter);
+			return inverter;
 		}
 
 		private void Run(string script, params string[] arguments)
@@ -179,7 +221,7 @@ namespace DS3.Tests
 		private IPort SerialPort()
 		{
 			Assert.True(standIn.PreloadActive, "The tests must run with LD_PRELOAD=" + Path.Combine(standIn.Root, "bin", "libptymodem.so") + " to open the stand-in's serial port.");
-			IPort port = Interface("RS232").GetPorts().Cast<IPort>().FirstOrDefault(p => p.Name == DeviceStandIn.PortName);
+			IPort port = DeviceStandIn.SerialPort();
 			Assert.True(port != null, DeviceStandIn.PortName + " is not among the serial ports.");
 			return port;
 		}

@@ -52,43 +52,22 @@ namespace DS3.Tests
 			base.Dispose();
 			// The serial connection is shared in the process; it is left closed, since the
 			// stand-in's port goes away with this class.
-			IPort port = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232")
-				.GetPorts().Cast<IPort>().FirstOrDefault(p => p.Name == DeviceStandIn.PortName);
-			if (port != null)
-			{
-				IConnection connection = port.GetConnection();
-				for (int i = 0; i < 100 && connection.IsOpen; i++)
-				{
-					connection.Close();
-				}
-			}
+			DeviceStandIn.CloseSerialConnection();
 			Directory.Delete(temp, true);
 		}
 
 		#region Helpers
 
-		/// <summary>An inverter object of its own for an inverter of the stand-in.</summary>
-		private static IInverter Device(int address, int variant)
-		{
-			IInterface serial = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232");
-			IPort port = serial.GetPorts().Cast<IPort>().Single(p => p.Name == DeviceStandIn.PortName);
-			InverterIdentification identification = new InverterIdentification { Address = address, Type = DeviceStandIn.DeviceType, Variant = variant };
-			IProtocol protocol = Context.Get<IProtocolManager>().FindBestProtocol(port.Interface, identification);
-			IInverter inverter = protocol.CreateFinder(port, new ConfigurationValueCollection()).FindInverter(identification);
-			Assert.NotNull(inverter);
-			return inverter;
-		}
-
 		private static object ReadFirst(string id)
 		{
-			IInverter inverter = Device(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
+			IInverter inverter = DeviceStandIn.FindInverter(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
 			inverter.LoadSettings(true, false, id);
 			return inverter.GetSettingValueValue(id);
 		}
 
 		private static void WriteFirst(string id, object value)
 		{
-			IInverter inverter = Device(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
+			IInverter inverter = DeviceStandIn.FindInverter(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
 			inverter.UpdateSetting(id, value, true);
 		}
 
@@ -363,8 +342,8 @@ namespace DS3.Tests
 		public void SetClockSendsTheDateToEveryInverterOfTheGroup()
 		{
 			DateTime past = DateTime.Today.AddDays(-40);
-			IInverter first = Device(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
-			IInverter second = Device(DeviceStandIn.SecondAddress, DeviceStandIn.SecondVariant);
+			IInverter first = DeviceStandIn.FindInverter(DeviceStandIn.FirstAddress, DeviceStandIn.FirstVariant);
+			IInverter second = DeviceStandIn.FindInverter(DeviceStandIn.SecondAddress, DeviceStandIn.SecondVariant);
 			foreach (IInverter inverter in new[] { first, second })
 			{
 				inverter.UpdateSetting("GlobalData_Date", past, true);

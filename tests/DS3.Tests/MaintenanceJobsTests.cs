@@ -296,9 +296,7 @@ namespace DS3.Tests
 
 			// The G4 type describes its logs in its definition data; a file in the user data
 			// folder takes the place of the embedded one.
-			string userData = Application.UserAppDataPath;
-			userData = userData.Substring(0, userData.LastIndexOf(Path.DirectorySeparatorChar));
-			string logsFile = Path.Combine(userData, "DRANOVIK.DS3.Inverters.Solivia11kG4TR", "1_2_17_Logs.xml");
+			string logsFile = Path.Combine(ApplicationManagement.GetUserDataDirectory(), "DRANOVIK.DS3.Inverters.Solivia11kG4TR", "1_2_17_Logs.xml");
 			Directory.CreateDirectory(Path.GetDirectoryName(logsFile));
 			File.WriteAllText(logsFile, "<logs title='Logs'>"
 				+ "<detail id='GlobalData_SwRevAcControl' logType='Identification'><resource culture='en' text='Firmware' /></detail>"

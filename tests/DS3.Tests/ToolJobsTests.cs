@@ -46,26 +46,17 @@ namespace DS3.Tests
 		private IPort StandInPort()
 		{
 			Assert.True(standIn.PreloadActive, "The tests must run with the stand-in's preload library (LD_PRELOAD).");
-			IInterface serial = Context.Get<IInterfaceManager>().LoadInterfaces().Cast<IInterface>().Single(i => i.ID == "RS232");
-			IPort port = serial.GetPorts().Cast<IPort>().Single(p => p.Name == DeviceStandIn.PortName);
-			// The connection of a port is shared in the process: one an earlier test class left open
-			// still reads from the pseudo-terminal of that class's stand-in.
-			IConnection connection = port.GetConnection();
-			while (connection.IsOpen && connection.Close())
-			{
-			}
+			DeviceStandIn.CloseSerialConnection();
+			IPort port = DeviceStandIn.SerialPort();
+			Assert.NotNull(port);
 			return port;
 		}
 
 		/// <summary>An inverter of the stand-in, found on its serial port.</summary>
 		private IInverter StandInInverter(int address, int variant)
 		{
-			IPort port = StandInPort();
-			InverterIdentification identification = new InverterIdentification { Address = address, Type = DeviceStandIn.DeviceType, Variant = variant };
-			IProtocol protocol = Context.Get<IProtocolManager>().FindBestProtocol(port.Interface, identification);
-			IInverter inverter = protocol.CreateFinder(port, new ConfigurationValueCollection()).FindInverter(identification);
-			Assert.NotNull(inverter);
-			return inverter;
+			StandInPort();
+			return DeviceStandIn.FindInverter(address, variant);
 		}
 
 		private static IInverterType Solivia11kType()
