@@ -81,10 +81,11 @@ namespace DRANOVIK.DS3.Windows.Client
         /// </summary>
         public static IInverter CreateInverter(IInverterType type, int variant)
         {
+            string name;
             return type.CreateInverterInstance(new InverterIdentification
             {
                 Variant = variant,
-                Description = type.ID,
+                Description = type.VariantNameAssignments != null && type.VariantNameAssignments.TryGetValue(variant, out name) ? name : type.ID,
                 AcFirmwareRevision = new Version(0, 0, 0, 0)
             });
         }

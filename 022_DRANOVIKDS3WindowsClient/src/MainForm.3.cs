@@ -569,6 +569,8 @@ namespace DRANOVIK.DS3.Windows.Client
                 switch (Context.Get<IConfigurationManager>().ConfigurationState)
                 {
                     case ConfigurationState.None:
+                    case ConfigurationState.Initial:
+                    case ConfigurationState.NoDemoMode:
                     case ConfigurationState.Stored:
                         EnsureLoadConfiguration(userConfigurationFileName);
                         break;

@@ -429,7 +429,7 @@ namespace DS3.Tests
 		[Fact]
 		public void LoadConfigurationReadsTheChosenFile()
 		{
-			WriteConfiguration(UserDataFile("default.xml"), Group("Roof"));
+			// An empty start: the constructor removed default.xml.
 			WriteConfiguration(UserDataFile("client-test-load.xml"), Group("Barn", Registration("South", 2, 113, "S2", "COM1")));
 			try
 			{

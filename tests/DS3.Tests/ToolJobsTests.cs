@@ -141,14 +141,17 @@ namespace DS3.Tests
 			}
 			string binFile = Path.Combine(temp, "log.bin");
 			File.WriteAllBytes(binFile, bin.ToArray());
-			IInverter inverter = BinToDatConverterForm.CreateInverter(Solivia11kType(), 113);
+			IInverterType type = Solivia11kType();
+			// A found inverter of variant 111 leaves the type's ID at that variant's name.
+			type.GetInverterSupport(new InverterIdentification { Variant = 111 });
+			IInverter inverter = BinToDatConverterForm.CreateInverter(type, 113);
 
 			List<string> written = BinToDatConverterForm.Convert(binFile, inverter, temp);
 
 			Assert.Equal(new[] { Path.Combine(temp, "20251224_log.dat") }, written);
 			string expected = string.Join(Environment.NewLine, new[]
 			{
-				"113", "-------------------", inverter.Identification.Description, "Serial Number: ", "RS485 ID: 0",
+				"113", "-------------------", "SOLIVIA 11 EU G4 TR", "Serial Number: ", "RS485 ID: 0",
 				"AC Firmware Revision: 0.0.0.0", "Variant: 113", "Type: 0", "Port: ---", "Baudrate: ---", "-------------------",
 				"timestamp", "SetupCountry_Country", "SetupScControl_LockVariant", "",
 				"13:14:05\t6.00\t5975.00", "13:14:06\t6.00\t5975.00"
