@@ -119,7 +119,7 @@ namespace DRANOVIK.DS3.Core.BinaryParser
             // Each snapshot's GlobalData_Time is compared with the previous one's, and the first
             // snapshot is compared with the value set here. The first earlier time ends the scan,
             // and that snapshot and the ones after it stay in the list for the next file.
-            DateTime test = new DateTime(2020, 1, 1, 0, 0, 0);
+            DateTime test = DateTime.MinValue;
             int lastPossition = 0;
             foreach (InverterSettingValueDictionary timeValues in allValues)
             {

@@ -256,7 +256,7 @@ namespace DRANOVIK.DS3.Core.MeasurementRecorders
                 values[TimeID] = new InverterSettingValue(new InverterSetting { ID = TimeID, DataType = typeof(DateTime) }, new DateTime(2020, 1, 1).Add(now.TimeOfDay));
                 return true;
             }
-            // DatFilePrinter starts its rows at 1 January 2020, the date of the times read.
+            // Times read carry the date 1 January 2020; an earlier time was not read.
             object time = values[TimeID].Value;
             return time is DateTime && (DateTime)time >= new DateTime(2020, 1, 1);
         }
