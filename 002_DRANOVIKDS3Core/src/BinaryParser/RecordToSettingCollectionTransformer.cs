@@ -27,6 +27,7 @@ namespace DRANOVIK.DS3.Core.BinaryParser
         private readonly InverterSettingCollection allSupportedSettings;
         private readonly IProtocol inverterProtocol;
         private readonly List<SettingImplementationDescriptionTripple> settingImplementationDescriptionCollection = new List<SettingImplementationDescriptionTripple>();
+        private readonly List<int> dataIndices = new List<int>();
 
         public RecordToSettingCollectionTransformer(BinFile binaryFile, IInverter inverter)
         {
@@ -35,8 +36,10 @@ namespace DRANOVIK.DS3.Core.BinaryParser
             this.allSupportedSettings = this.inverter.Type.GetSupportedSettings(this.inverter);
             this.inverterProtocol = Context.Get<IProtocolManager>().FindBestProtocol(null, this.inverter.Identification);
             List<DataDescription> descriptions = this.binaryFile.GetDataDescription();
+            int descriptionIndex = -1;
             foreach (DataDescription description in descriptions)
             {
+                descriptionIndex++;
                 byte command = description.Command;
                 byte subCommnand = description.SubCommand;
                 foreach (InverterSetting setting in this.allSupportedSettings)
@@ -47,6 +50,7 @@ namespace DRANOVIK.DS3.Core.BinaryParser
                     if (settingImplementation != null && command == settingImplementation.CommandID && subCommnand == settingImplementation.ReadSubCommandID)
                     {
                         this.settingImplementationDescriptionCollection.Add(new SettingImplementationDescriptionTripple(setting, settingImplementation, description));
+                        this.dataIndices.Add(descriptionIndex);
                         break;
                     }
                 }
@@ -67,9 +71,9 @@ namespace DRANOVIK.DS3.Core.BinaryParser
                 foreach (SettingImplementationDescriptionTripple item in this.settingImplementationDescriptionCollection)
                 {
                     InverterSetting src = item.Setting;
-                    // Data is read by position, so the i-th datum goes with the i-th paired
-                    // description, and the record's data must follow that same order.
-                    Datum datum = record.Data[i];
+                    // Data is read by position, so each pair reads the datum at its description's
+                    // position in the file, and the record's data must follow that same order.
+                    Datum datum = record.Data[this.dataIndices[i]];
                     // Only a datum whose Valid field is zero is decoded; any other Valid value,
                     // and any failure while decoding, is stored as 0.
                     if (datum.Valid == 0)
