@@ -31,6 +31,8 @@ namespace DRANOVIK.DS3.Core.ConfigFileCreator
         public void CreatSetupFile(string filename, InverterSettingValueDictionary settings)
         {
                 datFile = File.CreateText(filename);
+                try
+                {
                 // The name line of the header always reads "undefined".
                 CreateHeader("undefined");
 
@@ -55,7 +57,11 @@ namespace DRANOVIK.DS3.Core.ConfigFileCreator
                         datFile.WriteLine(line);
                     }
                 }
-            datFile.Close();              
+                }
+                finally
+                {
+            datFile.Close();
+                }
         }
 
         //Creating the Header with Name of Inverter and Date
