@@ -1,10 +1,10 @@
 /*
  * Writes a session log for one loggable object to a text file in the user's application data
  * folder and notifies listeners of every entry. Each Log* method formats the message with
- * indentation for the current nesting level and passes it to AppendEntry. AppendEntry raises
- * NewEntry, writes the line if the verbosity allows it and remembers the entry's time for the next
- * line's delta. LogStart opens a nesting level and LogSuccess or LogError closes it. The file is
- * opened on the first written line and closed by Dispose or the finalizer.
+ * indentation for the current nesting level and passes it to AppendEntry. AppendEntry stores the
+ * entry, raises NewEntry, writes the line if the verbosity allows it and remembers the entry's
+ * time for the next line's delta. LogStart opens a nesting level and LogSuccess or LogError
+ * closes it. The file is opened on the first written line and closed by Dispose or the finalizer.
  */
 using System;
 using System.Collections.Generic;
@@ -99,6 +99,7 @@ namespace DRANOVIK.DS3.Core.Diagnostics
         {
             // Listeners are called before the file write, and timeStamp is updated only afterwards
             // so that LogToFile can measure the gap since the previous entry.
+            this.Entries.Add(entry);
             this.OnNewEntry(new LogEntryEventArgs(this, entry));
             this.LogToFile(entry);
             this.timeStamp = entry.TimeStamp;
@@ -214,7 +215,7 @@ namespace DRANOVIK.DS3.Core.Diagnostics
             {
                 this.indentionLevel--;
             }
-            string message = string.Format(this.Indent(action), formatParameters);
+            string message = string.Format(this.Indent(action), formatParameters) + ": " + error;
             return this.AppendEntry(new LogEntry(DateTime.Now, LogEntryType.Fail, string.Empty, message, string.Empty));
         }
         #endregion
