@@ -114,10 +114,9 @@ namespace DRANOVIK.DS3.Core.Inverters
         {
             if (node != null)
             {
-                // The path starts with //, so it matches snapshot nodes anywhere in the owning
-                // document, not only below node. The snapshots found are added to whatever the
-                // list already holds.
-                XmlNodeList list = node.SelectNodes("//snapshots/snapshot");
+                // The path is relative, so it matches only snapshot nodes below node. The
+                // snapshots found are added to whatever the list already holds.
+                XmlNodeList list = node.SelectNodes("snapshots/snapshot");
                 if (list != null)
                 {
                     foreach (XmlNode node2 in list)
