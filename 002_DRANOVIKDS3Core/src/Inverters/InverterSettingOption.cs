@@ -24,7 +24,7 @@ namespace DRANOVIK.DS3.Core.Inverters
         /// </summary>
         public virtual object GetValue()
         {
-            return GetValue(DataType);
+            return GetValue(DataType ?? typeof(string));
         }
 
         /// <summary>
