@@ -48,7 +48,7 @@ namespace DRANOVIK.DS3.Core.MeasurementPlotter
                 // A bucket closes on the first row more than 300 past the bucket start, and that
                 // row is part of the bucket. Example: start 0, rows at 0, 100 and 301 give one row
                 // with time 133.67. The last row always closes the bucket.
-                if (Convert.ToInt32(a[0]) > tempTime + averageSampleRate || counter == measurementTable.Rows.Count)
+                if (Convert.ToDouble(a[0]) > tempTime + averageSampleRate || counter == measurementTable.Rows.Count)
                 {
                     for (int j = 0; j < tempRow.ItemArray.GetLength(0); j++)
                     {
@@ -56,8 +56,8 @@ namespace DRANOVIK.DS3.Core.MeasurementPlotter
                     }
                     result.Rows.Add(tempRow);
                     // The next bucket starts at the time of the row that closed this one,
-                    // truncated to an integer.
-                    tempTime = Convert.ToInt32(a[0]);
+                    // rounded to an integer.
+                    tempTime = Convert.ToInt32(Convert.ToDouble(a[0]));
                     tempRow = result.NewRow();
                     tempCounter = 0;
                 }
