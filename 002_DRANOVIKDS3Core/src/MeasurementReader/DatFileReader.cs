@@ -26,13 +26,22 @@ namespace DRANOVIK.DS3.Core.MeasurementReader
             if(File.Exists(CompleteSource))
             {
                 string DesiredPath = string.Format("{0}\\{1}.tmp", MyPath, source);
-                File.Copy(CompleteSource, DesiredPath);
+                File.Copy(CompleteSource, DesiredPath, true);
                 Reader = new StreamReader(DesiredPath);
                 if (Reader.BaseStream.Length > 0)
                 {
                     this.Table = new DataTable(source);
-                    this.createTableDesing();
-                    this.fillTable();
+                    try
+                    {
+                        this.createTableDesing();
+                        this.fillTable();
+                    }
+                    catch
+                    {
+                        Reader.Close();
+                        File.Delete(DesiredPath);
+                        throw;
+                    }
 
                     //Kein Zugriff auf QuellDatei
                     Reader.Close();
