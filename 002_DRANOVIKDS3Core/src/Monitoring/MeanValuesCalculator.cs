@@ -50,14 +50,15 @@ namespace DRANOVIK.DS3.Core.Monitoring
                     if (col.DataType == typeof(DateTime))
                     {
                         long newVal = 0;
+                        decimal tickSum = 0;
                         foreach (DataRow row in table.Rows)
                         {
-                            newVal += ((DateTime)row[col.ColumnName]).Ticks;
+                            tickSum += ((DateTime)row[col.ColumnName]).Ticks;
                             cnt++;
                         }
                         // Averages ticks, e.g. 10:00:00 and 10:00:10 give 10:00:05; the sum is a
-                        // long and large tick values can overflow it.
-                        newVal = newVal / cnt;
+                        // decimal so that many tick values fit in it.
+                        newVal = (long)(tickSum / cnt);
                         dic.Add(col.ColumnName, new DateTime(newVal).ToString());
                     }
                     else if (col.DataType == typeof(string))
