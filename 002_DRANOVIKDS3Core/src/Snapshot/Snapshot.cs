@@ -69,13 +69,15 @@ namespace DRANOVIK.DS3.Core.Snapshot
 
         public void CreateCsvFile(String filename)
         {
-            // Overwrites an existing file; the writer is not closed if header or body throws, and
+            // Overwrites an existing file; the writer is closed even if header or body throws, and
             // the header needs a non-null inverter.
-            TextWriter csv = File.CreateText(filename);
-            CreateCsvHeader(csv);
-            CreateCsvBody(csv);
-            csv.Flush();
-            csv.Close();
+            using (TextWriter csv = File.CreateText(filename))
+            {
+                CreateCsvHeader(csv);
+                CreateCsvBody(csv);
+                csv.Flush();
+                csv.Close();
+            }
         }
 
         private void CreateCsvHeader(TextWriter csv)
