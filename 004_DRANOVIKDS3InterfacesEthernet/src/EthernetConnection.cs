@@ -59,7 +59,8 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
             { "19200", 3},
             { "38400", 4},
             { "76800", 5},
-            { "115600", 6}
+            { "115600", 6},
+            { "115200", 6}
         };
 
         private AsyncProcessingQueue<ICommand> queque;
@@ -158,6 +159,8 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
             // Opens a new TCP connection for every queued command and closes it at the end of this
             // method.
             tcpConnection = new TcpClient(ipAddress, tcpPort);
+            try
+            {
             tcpConnection.ReceiveTimeout = usedTimeOut;
             tcpConnection.SendTimeout = usedTimeOut;
             netStream = tcpConnection.GetStream();
@@ -266,9 +269,13 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
                     asyncCommand.Callback(command);
                 }
             }
-            // The close is not in a finally block, so an exception thrown earlier in this method
-            // leaves the connection open.
-            tcpConnection.Client.Close();
+            }
+            finally
+            {
+                // The close is in a finally block, so an exception thrown earlier in this method
+                // still closes the connection.
+                tcpConnection.Client.Close();
+            }
         }
 
         public override int DiscardReadBuffer()
@@ -392,15 +399,19 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
             {
                 do
                 {
-                    // Each read appends the whole 1024-byte buffer, including unfilled zero bytes,
-                    // so parsing depends on the declared length and not on how many bytes actually
-                    // arrived.
-                    netStream.Read(network, 0, network.Length);
+                    // Each read appends only the bytes that arrived; reading continues until the
+                    // header and the declared payload have been received.
+                    int bytesRead = netStream.Read(network, 0, network.Length);
+                    if (bytesRead <= 0)
+                    {
+                        break;
+                    }
 
-                    all.AddRange(network);
+                    all.AddRange(network.Take(bytesRead));
                     network = new byte[1024];
                 }
-                while (netStream.DataAvailable);
+                while (netStream.DataAvailable || all.Count < pduHeaderLength ||
+                    all.Count < pduHeaderLength + (all[3] * 256 + all[2]));
             }
             catch (Exception )
             {
