@@ -53,13 +53,14 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
         public override PortCollection GetPorts()
         {
             ports = new PortCollection();
+            lastUdpReceiveBuffer = null;
             // Binding to the same port the locator is sent to means the local broadcast comes back
             // to this socket as well.
             UdpClient udpSender = new UdpClient(new IPEndPoint(IPAddress.Any,UdpPort));
             IPEndPoint senderEndPoint = new IPEndPoint(IPAddress.Any, 0);
 
-            // A 10 ms receive timeout keeps each wait short; only timeout errors count toward
-            // ending the search.
+            // A 10 ms receive timeout keeps each wait short; timeout errors count toward
+            // ending the search and any other socket error ends it at once.
             udpSender.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 10);
             int timeOutCount = 0;
             sendData = true;
@@ -88,7 +89,7 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
                 }
                 catch (SocketException e)
                 {
-                    // Socket errors other than a timeout are ignored and the loop keeps receiving.
+                    // Socket errors other than a timeout end the search.
                     if (e.ErrorCode == 10060)
                     {
                         if (timeOutCount == 2)
@@ -99,6 +100,11 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
                         else
                             timeOutCount++;
                     }
+                    else
+                    {
+                        udpSender.Close();
+                        break;
+                    }
                 }
             }
 
@@ -106,14 +112,13 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
         }
 
         /// <summary>
-        /// Skips a reply whose buffer is the same array as the last one kept. This is a reference
-        /// check, so equal contents in a new array still pass.
+        /// Skips a reply whose buffer has the same contents as the last one kept.
         /// </summary>
         private void CreateGateway(byte[] receiveBuffer)
         {
             // Check if the package contains a new udp content (that was send by sender)
             // and check if the received udp package is valid
-            if (receiveBuffer != lastUdpReceiveBuffer && CheckUdpFrame(receiveBuffer))
+            if ((lastUdpReceiveBuffer == null || !receiveBuffer.SequenceEqual(lastUdpReceiveBuffer)) && CheckUdpFrame(receiveBuffer))
             {
                 //Get IP address
                 IPAddress ipAddress = GetGatewayIpAddress(receiveBuffer);
