@@ -202,18 +202,12 @@ namespace DRANOVIK.DS3.Interfaces.RS232
                 {
                     SerialPort.Close();
                 }
-                else
-                {
-                    UsageCount++;
-                }
                 SerialPort.BaudRate = b;
                 SerialPort.Open();
-                UsageCount++;
             }
             if (!SerialPort.IsOpen)
             {
                 SerialPort.Open();
-                UsageCount++;
             }
 
             if (command.Inverter != null)
