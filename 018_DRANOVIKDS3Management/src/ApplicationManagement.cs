@@ -112,7 +112,14 @@ namespace DRANOVIK.DS3.Management
             {
                 foreach (FileInfo file in directory.GetFiles("*.dll"))
                 {
-                    Assembly.LoadFrom(file.FullName);
+                    try
+                    {
+                        Assembly.LoadFrom(file.FullName);
+                    }
+                    catch (BadImageFormatException)
+                    {
+                        // Not a managed assembly; skip it.
+                    }
                 }
             }
         }
@@ -249,10 +256,13 @@ namespace DRANOVIK.DS3.Management
         {
             try
             {
-                WebClient client = new WebClient();
+                byte[] onlineVersionByteArray;
 
-                // This will download the version file as a byte array.
-                byte[] onlineVersionByteArray = client.DownloadData(GetUpdateUrl() + "version.xml");
+                using (WebClient client = new WebClient())
+                {
+                    // This will download the version file as a byte array.
+                    onlineVersionByteArray = client.DownloadData(GetUpdateUrl() + "version.xml");
+                }
 
                 // Because we got the text file as bytes, we need to convert it back to text.
                 string onlineVersionString = Encoding.ASCII.GetString(
@@ -316,19 +326,24 @@ namespace DRANOVIK.DS3.Management
         {
             string name = e.Name.ToLower();
 
+            Assembly result = null;
+            int matchLength = 0;
+
             foreach (Assembly assembly in
                 AppDomain.CurrentDomain.GetAssemblies())
             {
                 var assemblyName = assembly.FullName.Substring(
                     0, assembly.FullName.IndexOf(",")).ToLower();
 
-                if (name.StartsWith(assemblyName))
+                if (name.StartsWith(assemblyName) &&
+                    assemblyName.Length > matchLength)
                 {
-                    return assembly;
+                    result = assembly;
+                    matchLength = assemblyName.Length;
                 }
             }
 
-            return null;
+            return result;
         }
     }
 }
