@@ -15,6 +15,7 @@ namespace DRANOVIK.DS3.Management
 		#region fields
 		private const string defaultConfigurationFileName = "default.xml";
 		private UserConfiguration userConfiguration = null;
+		private bool lastStoreSucceeded = false;
 		#endregion
 
 		#region methods
@@ -60,17 +61,16 @@ namespace DRANOVIK.DS3.Management
 
 						try
 						{
-							// A load error is ignored, and the document, possibly empty, is still
-							// handed to the deserializer.
+							// The document is handed to the deserializer only when it loaded.
 							document.Load( configurationFileName );
+
+							userConfiguration = Serializer.Deserialize<UserConfiguration>( document );
+
+							ConfigurationState = ConfigurationState.LoadedFromFile;
 						}
 						catch
 						{
 						}
-
-						userConfiguration = Serializer.Deserialize<UserConfiguration>( document );
-
-						ConfigurationState = ConfigurationState.LoadedFromFile;
 					}
 
 					// If the file is missing or could not be deserialized, a fresh empty
@@ -138,6 +138,7 @@ namespace DRANOVIK.DS3.Management
 		public virtual void StoreUserConfiguration( string configurationFileName )
 		{
 			// A failure is swallowed, so ConfigurationState keeps its earlier value.
+			lastStoreSucceeded = false;
 			try
 			{
 				this.userConfiguration.ConfigurationFileName = configurationFileName;
@@ -150,6 +151,7 @@ namespace DRANOVIK.DS3.Management
 				doc.Save( configurationFileName );
 				
 				ConfigurationState = ConfigurationState.LoadedFromFile;
+				lastStoreSucceeded = true;
 			}
 			catch
 			{
@@ -163,9 +165,12 @@ namespace DRANOVIK.DS3.Management
 
 			this.StoreUserConfiguration( configurationFileName );
 
-			// This overrides the LoadedFromFile state set inside the call, even when saving
-			// failed.
-			ConfigurationState = ConfigurationState.Saved;
+			// This overrides the LoadedFromFile state set inside the call, only when saving
+			// succeeded.
+			if( lastStoreSucceeded )
+			{
+				ConfigurationState = ConfigurationState.Saved;
+			}
 		}
 
 		/// <inheritdoc/>
