@@ -29,8 +29,8 @@ namespace DRANOVIK.DS3.Management
 		/// <inheritdoc/>
 		public virtual InterfaceCollection LoadInterfaces()
 		{
-			// A failure while loading is swallowed; the field stays null and the next call tries
-			// again.
+			// A failure while loading is passed on to the caller; the field stays null and the next
+			// call tries again.
 			try
 			{
 				if( interfaces == null )
@@ -41,9 +41,10 @@ namespace DRANOVIK.DS3.Management
 			}
 			catch( Exception )
 			{
+				throw;
 			}
 
-			// This can be null after a failed load, in which case the foreach in FindPort throws.
+			// A failed load has already thrown, so this is the loaded collection.
 			return interfaces;
 		}
 
