@@ -366,9 +366,10 @@ namespace DRANOVIK.DS3.Management
 				}
 				catch( Exception )
 				{
-					// Any failure marks the inverter as Error, and the gradable value from before
-					// is returned unchanged.
+					// Any failure marks the inverter as Error, and the inverter is reported as
+					// not open.
 					inverter.SetStatus( InverterStatus.Error );
+					isOpen = false;
 				}
 
 				return isOpen;
