@@ -124,8 +124,11 @@ namespace DRANOVIK.DS3.Management
                             setting, value));
                     }
                 }
-                catch
+                catch (Exception exception)
                 {
+                    throw new IOException(
+                        string.Format("File '{0}' invalid.",
+                        fileName), exception);
                 }
             }
 
@@ -147,20 +150,25 @@ namespace DRANOVIK.DS3.Management
                         registration.Inverter.Connect();
                     }
 
-                    if (registration.Inverter.Status == InverterStatus.Connected)
+                    try
                     {
-                        foreach (var value in batch.Values)
+                        if (registration.Inverter.Status == InverterStatus.Connected)
                         {
-                            registration.Inverter.UpdateSetting(
-                                value.Setting.ID, value.Value);
+                            foreach (var value in batch.Values)
+                            {
+                                registration.Inverter.UpdateSetting(
+                                    value.Setting.ID, value.Value);
+                            }
+
+                            registration.Inverter.StoreSettings(true);
                         }
-
-                        registration.Inverter.StoreSettings(true);
                     }
-
-                    if (!isConnected)
+                    finally
                     {
-                        registration.Inverter.Disconnect();
+                        if (!isConnected)
+                        {
+                            registration.Inverter.Disconnect();
+                        }
                     }
                 }
                 catch (Exception)
