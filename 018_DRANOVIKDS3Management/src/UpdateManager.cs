@@ -180,6 +180,7 @@ namespace DRANOVIK.DS3.Management
                 }
                 catch (Exception)
                 {
+                    result.FailedUpdates.Add(update);
                 }
             }
 
@@ -209,8 +210,8 @@ namespace DRANOVIK.DS3.Management
             foreach (string fileName in
                 Directory.GetFiles(GetUpdateDirectory(), "*.firmware.zip"))
             {
-                Stream xmlStream = ZipHelper.GetFileStreamFromZip(fileName,
-                    "update.xml");
+                using (Stream xmlStream = ZipHelper.GetFileStreamFromZip(fileName,
+                    "update.xml"))
 
                 if (xmlStream != null)
                 {
