@@ -104,10 +104,11 @@ namespace DRANOVIK.DS3.Protocols.Common
 		//After update completed, the updte completes event is called
 		protected virtual void	OnUpdateCompleted(EventArgs e)
 		{	
-			// The field is read twice, so a handler removed on another thread between the check
-			// and the call can leave a null delegate to invoke.
-			if(updateCompleted != null)
-				updateCompleted(this, (System.EventArgs)e);
+			// The field is read once into a local, so a handler removed on another thread cannot
+			// leave a null delegate to invoke.
+			EventHandler handler = updateCompleted;
+			if(handler != null)
+				handler(this, (System.EventArgs)e);
 		}
 		#endregion
 
@@ -344,8 +345,9 @@ namespace DRANOVIK.DS3.Protocols.Common
 			// Raises the event only when the status differs from the last one, so repeated
 			// identical statuses during retries are reported once; lastResponse is updated even
 			// with no subscribers.
-			if ((fw_downloader_ResponseChanged != null) && (lastResponse != response))
-				this.fw_downloader_ResponseChanged(this, new FirmwareDownloaderResponseEventArgs { Response = response, Retry = retry });
+			EventHandler<FirmwareDownloaderResponseEventArgs> handler = fw_downloader_ResponseChanged;
+			if ((handler != null) && (lastResponse != response))
+				handler(this, new FirmwareDownloaderResponseEventArgs { Response = response, Retry = retry });
 
 			lastResponse = response;
 		}
@@ -361,8 +363,9 @@ namespace DRANOVIK.DS3.Protocols.Common
 		/// </summary>
 		protected void OnResponseChanged(FirmwareDownloaderProtocolException ex, int retry)
 		{
-			if (fw_downloader_ResponseChanged != null)
-				this.fw_downloader_ResponseChanged(ex.Message, new FirmwareDownloaderResponseEventArgs { Response = ex.Response, Retry = retry });
+			EventHandler<FirmwareDownloaderResponseEventArgs> handler = fw_downloader_ResponseChanged;
+			if (handler != null)
+				handler(ex.Message, new FirmwareDownloaderResponseEventArgs { Response = ex.Response, Retry = retry });
 		}
 
 		#endregion
