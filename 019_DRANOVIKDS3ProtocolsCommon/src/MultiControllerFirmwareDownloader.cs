@@ -154,7 +154,7 @@ namespace DRANOVIK.DS3.Protocols.Common
 				{
 					// Any other failure restarts the whole update through the public entry;
 					// RetriesToDo is zeroed after the nested run, so the loop makes at most one
-					// nested attempt per level.
+					// nested attempt per level, and the nested run raises the completion itself.
 					while (RetriesToDo > 0)
 					{
 						RetriesToDo--;
@@ -162,6 +162,7 @@ namespace DRANOVIK.DS3.Protocols.Common
 						EnsureSslTermination(true);
 						UpdateFirmwareInternally();
 						RetriesToDo = 0;
+						return;
 					}
 
 				}
@@ -247,7 +248,7 @@ namespace DRANOVIK.DS3.Protocols.Common
 					// A block with no data makes SendBlock send an empty payload, closing the
 					// session on the controller before the error is thrown.
 					FirmwareImageBlock fakeBlock = new FirmwareImageBlock() { Data = null };
-					SendLastBlock(0x03, fakeBlock);
+					SendBlock(0x03, fakeBlock);
 					RetriesToDo = 0;
 
 					throw new FirmwareDownloaderProtocolException(response, mismatchMessage.ToString());
@@ -593,6 +594,7 @@ namespace DRANOVIK.DS3.Protocols.Common
 				case FirmwareAcknowledgmentResponse.BadControl:
 				case FirmwareAcknowledgmentResponse.BadLength:
 				case FirmwareAcknowledgmentResponse.BadChecksum:
+				case FirmwareAcknowledgmentResponse.InterruptedByUser:
 					{
 						OnBadSendData(FirmwareAcknowledgmentResponse.AcceptedUnfinished, observedResponse);
 						return false;
@@ -628,6 +630,7 @@ namespace DRANOVIK.DS3.Protocols.Common
 				case FirmwareAcknowledgmentResponse.BadLength:
 				case FirmwareAcknowledgmentResponse.BadChecksum:
 				case FirmwareAcknowledgmentResponse.NoResponse:
+				case FirmwareAcknowledgmentResponse.InterruptedByUser:
 					{
 						OnBadSendData(FirmwareAcknowledgmentResponse.AcceptedDone, observedResponse);
 						
