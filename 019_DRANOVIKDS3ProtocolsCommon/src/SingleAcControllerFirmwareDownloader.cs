@@ -61,6 +61,10 @@ namespace DRANOVIK.DS3.Protocols.Common {
 					throw new ProtocolException("Download interupted by user");
 				}
 			} catch (Exception) {
+				if (!this.IsInterupting) {
+					// Report the failure through the command state
+					CommandState = CommandState.Error;
+				}
 			} finally {
 				// Close connection no matter what
 				connection.Close();
