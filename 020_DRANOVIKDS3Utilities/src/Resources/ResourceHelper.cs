@@ -132,7 +132,10 @@ namespace DRANOVIK.DS3.Utilities.Resources
 			{
 				XmlDocument document = new XmlDocument();
 				document.XmlResolver = null;
-				document.Load(xmlStream);
+				using (xmlStream)
+				{
+					document.Load(xmlStream);
+				}
 				return document;
 			}
 			return null;
@@ -155,7 +158,7 @@ namespace DRANOVIK.DS3.Utilities.Resources
 		/// </summary>
 		public static string LoadTextFile(string fileName)
 		{
-			return LoadTextFile((Assembly) null, fileName);
+			return LoadTextFile(Assembly.GetCallingAssembly(), fileName);
 		}
 		/// <summary>
 		/// Lädt den Inhalt einer Textdatei aus den Ressourcen bzw. laufenden Assembly,
@@ -186,7 +189,7 @@ namespace DRANOVIK.DS3.Utilities.Resources
 			string[] tokens = fileName.Split(',');
 			if (tokens.Length > 1)
 			{
-				return LoadImageFile(tokens[1].Trim(), tokens[0].Trim());
+				return LoadImageFile(tokens[0].Trim(), tokens[1].Trim());
 			}
 
 			return LoadImageFile(Assembly.GetCallingAssembly(), fileName);
