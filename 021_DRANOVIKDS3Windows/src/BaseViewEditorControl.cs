@@ -31,6 +31,15 @@ namespace DRANOVIK.DS3.Windows
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
             this.UpdateStyles();
 
+            if (Editor != null)
+            {
+                if (ViewControl != null)
+                {
+                    Editor.EditorValueChanged -= ViewControl.OnEditorValueChanged;
+                }
+                Editor.EditorDoubleClicked -= OnEditorDoubleClicked;
+            }
+
             Inverter = inverter;
             ViewControl = viewControl;
             Item = item;
@@ -45,7 +54,13 @@ namespace DRANOVIK.DS3.Windows
             var container = GetContainer();
             // Clearing first lets Initialize be called again without stacking old editors in the
             // container.
+            var oldControls = new Control[container.Controls.Count];
+            container.Controls.CopyTo(oldControls, 0);
             container.Controls.Clear();
+            foreach (var oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
 
             if (Item.ID != null)
             {
@@ -66,7 +81,7 @@ namespace DRANOVIK.DS3.Windows
                         Editor.InitializeEditor(Inverter, Setting, ViewEditor);
                         // Editing is allowed only when the setting is writable and the user holds
                         // its write profile; otherwise the editor is shown read-only.
-                        Editor.SetEnabled(Setting.IsWritable && Context.Get<ISecurityManager>().IsProfileGranted(Setting.RequiredProfileWrite));
+                        Editor.SetEnabled(Setting == null || (Setting.IsWritable && Context.Get<ISecurityManager>().IsProfileGranted(Setting.RequiredProfileWrite)));
                         Editor.EditorValueChanged += viewControl.OnEditorValueChanged;
                         Editor.EditorDoubleClicked += OnEditorDoubleClicked;
                     }
@@ -129,8 +144,8 @@ namespace DRANOVIK.DS3.Windows
                 catch
                 {
                     // Any clipboard failure, for example the clipboard being held by another
-                    // process, surfaces as NotSupportedException.
-                    throw new NotSupportedException("Clipboad error");
+                    // process, skips the copy and the tooltip.
+                    return;
                 }
 
                 // Anchors the tooltip at the control's top-right corner.
