@@ -302,6 +302,8 @@ namespace DRANOVIK.DS3.Windows
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (this.Inverter != null))
+                this.Inverter.SettingChanged -= new EventHandler<InverterSettingChangedEventArgs>(OnSettingChanged);
             if (disposing && (components != null))
                 components.Dispose();
             base.Dispose(disposing);           
