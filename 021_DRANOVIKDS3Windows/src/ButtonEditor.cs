@@ -93,8 +93,8 @@ namespace DRANOVIK.DS3.Windows
 			MouseDown += OnMouseDown;
 			MouseUp += OnMouseUp;
 
-			// The colour is captured after construction so releasing the mouse restores the themed
-			// background, not orange.
+			// The colour is captured here and again after the XML properties, so releasing the mouse
+			// restores the configured background, not orange.
 			DefaultBackGroundColor = this.BackColor;
 		}
 
@@ -160,6 +160,7 @@ namespace DRANOVIK.DS3.Windows
 				Text = ResourceCollection.GetTextByCurrentCulture(node, "text");
 			
 				XmlAttributeHelper.AssignProperties(this, node.SelectSingleNode("properties"));
+				DefaultBackGroundColor = this.BackColor;
 
 				return true;
 			}
