@@ -63,6 +63,7 @@ namespace DRANOVIK.DS3.Windows
             {
                 // hook on setting changed event
                 Inverter.SettingChanged += OnSettingChanged;
+                Disposed += (s, args) => inverter.SettingChanged -= OnSettingChanged;
 
                 //set the short date format and apply proper calendar size
                 this.Format = DateTimePickerFormat.Short;
