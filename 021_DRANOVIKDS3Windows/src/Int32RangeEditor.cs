@@ -166,9 +166,9 @@ namespace DRANOVIK.DS3.Windows {
         /// Sends the updated inverter setting
         /// </summary>
         protected virtual void SendUpdatedValue() {
-            // Sends nothing unless the user changed the value and AutoUpdate is set. Inverter must
-            // be non-null on this path.
-            if(this.hasChanged && ((IEditorControl)this).AutoUpdate) {
+            // Sends nothing unless the user changed the value, AutoUpdate is set and an inverter
+            // is bound.
+            if(this.hasChanged && ((IEditorControl)this).AutoUpdate && this.Inverter != null) {
                 this.Inverter.UpdateSetting(this.Setting.ID, base.Value, true);
 
                 // Clearing the flag first restores the normal colour, so the same value is not
@@ -188,6 +188,17 @@ namespace DRANOVIK.DS3.Windows {
         /// <param name="enabled">New state pf the editor control.</param>
         public virtual void SetEnabled(bool enabled) {
             this.Enabled = enabled;
+        }
+
+        /// <summary>
+        /// Detaches from the inverter when the editor is disposed.
+        /// </summary>
+        /// <param name="disposing"></param>
+        protected override void Dispose(bool disposing) {
+            if(disposing && this.Inverter != null) {
+                this.Inverter.SettingChanged -= new EventHandler<InverterSettingChangedEventArgs>(this.OnSettingChanged);
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>
