@@ -32,6 +32,11 @@ namespace DRANOVIK.DS3.Windows
 			SetTitle(registration);
 			// Drops any previous form so re-initializing shows only the new registration.
 			Controls.Clear();
+			if (Form != null)
+			{
+				Form.Changed -= FormChanged;
+				Form.Dispose();
+			}
 
 			Form = new InverterForm();
 			Form.Initialize(Registration);
