@@ -40,6 +40,7 @@ namespace DRANOVIK.DS3.Windows
 
             this.Registration = registration;
             this.SetTitle(registration);
+            this.DetachInverter(this, EventArgs.Empty);
             this.Inverter = Registration.Inverter;
 
             // When the inverter is an IModule that has no children yet, its Childs list is filled
@@ -52,6 +53,8 @@ namespace DRANOVIK.DS3.Windows
 
             this.Inverter.StatusChanged += new EventHandler<InverterStatusChangedEventArgs>(StatusChanged);
             this.Inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(SettingChanged);
+            this.Disposed -= DetachInverter;
+            this.Disposed += DetachInverter;
 
             ViewCollection views = this.Inverter.Type.GetViews(this.Inverter);
             List<ViewTabItem> pages = new List<ViewTabItem>();
@@ -129,6 +132,15 @@ namespace DRANOVIK.DS3.Windows
             this.LB_ID.Text = registration.Identification.Description;
         }
 
+        private void DetachInverter(object sender, EventArgs e)
+        {
+            if (this.Inverter != null)
+            {
+                this.Inverter.StatusChanged -= StatusChanged;
+                this.Inverter.SettingChanged -= SettingChanged;
+            }
+        }
+
         public IInverterRegistration Registration { get; protected set; }
 
         public IInverter Inverter { get; protected set; }
@@ -173,7 +185,8 @@ namespace DRANOVIK.DS3.Windows
             switch (commandName.ToLower())
             {
                 case "storeview":
-                    this.GetActiveViewControl().StoreValues();
+                    if (this.GetActiveViewControl() != null)
+                        this.GetActiveViewControl().StoreValues();
                     this.Registration.Inverter.StoreSettings();
                     return true;
                 case "storeallviews":
@@ -193,7 +206,8 @@ namespace DRANOVIK.DS3.Windows
                     // the refresh runs.
                     SetStatusPicture(InverterStatus.ReadingStatus);
                     this.Update();
-                    this.GetActiveViewControl().RefreshValues();
+                    if (this.GetActiveViewControl() != null)
+                        this.GetActiveViewControl().RefreshValues();
                     SetTitle(this.Registration);
                     return true;
             }
