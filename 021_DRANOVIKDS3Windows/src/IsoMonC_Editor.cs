@@ -56,6 +56,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += OnSettingChanged;
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
                 object settingValue = Inverter.GetSettingValueValue(Setting.ID);
                 if (settingValue != null)
                 {
@@ -149,7 +150,10 @@ namespace DRANOVIK.DS3.Windows
                 if (controlOption.Interpretation == InverterSettingOptionInterpretation.Value)
                 {
                     //gewählte Option in den ValueTyped speichern
-                    ValueTyped = System.Convert.ToByte(controlOption.GetValue());
+                    if (args.ToggleState == ToggleState.On)
+                    {
+                        ValueTyped = System.Convert.ToByte(controlOption.GetValue());
+                    }
                 }
                 else
                 {
