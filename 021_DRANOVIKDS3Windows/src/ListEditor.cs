@@ -88,6 +88,8 @@ namespace DRANOVIK.DS3.Windows
 			if (Inverter != null)
 			{
 				Inverter.SettingChanged += OnSettingChanged;
+				IInverter subscribedInverter = Inverter;
+				Disposed += delegate { subscribedInverter.SettingChanged -= OnSettingChanged; };
 				// A null device value leaves the selection empty and the colour untouched here;
 				// SetEditorValue would otherwise paint the box red.
 				object value = Inverter.GetSettingValueValue(Setting.ID);
