@@ -82,6 +82,7 @@ namespace DRANOVIK.DS3.Windows
             {
                 // hook on setting changed event
                 Inverter.SettingChanged += OnSettingChanged;
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
 
                 // read the setting from the inverter
                 var value = Inverter.GetSettingValueValue(Setting.ID);
@@ -114,7 +115,7 @@ namespace DRANOVIK.DS3.Windows
         /// </summary>
         protected virtual void SendUpdatedValue()
         {
-            if (hasChanged && AutoUpdate)
+            if (hasChanged && AutoUpdate && Inverter != null)
             {
                 Inverter.UpdateSetting(Setting.ID, this.Value, true);
 
