@@ -94,6 +94,7 @@ namespace DRANOVIK.DS3.Windows
             if (this.Inverter != null)
             {
                 this.Inverter.SettingChanged += OnSettingChanged;
+                this.Disposed += (s, args) => this.Inverter.SettingChanged -= OnSettingChanged;
 
                 object settingValue = this.Inverter.GetSettingValueValue(this.Setting.ID);
                 if (settingValue != null)
@@ -123,7 +124,7 @@ namespace DRANOVIK.DS3.Windows
         {
             // Reads the field directly. Nothing is sent unless the value was edited and AutoUpdate
             // is on.
-            if (this.hasChanged && this.AutoUpdate)
+            if (this.hasChanged && this.AutoUpdate && this.Inverter != null)
             {
                 // The third argument is passed as true only on this auto-update path.
                 // UpdateInverter uses the two-argument call.
