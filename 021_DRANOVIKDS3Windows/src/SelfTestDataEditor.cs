@@ -59,6 +59,7 @@ namespace DRANOVIK.DS3.Windows {
             this.Setting = setting;
 
             inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(this.OnSettingChanged);
+            Disposed += (s, args) => inverter.SettingChanged -= OnSettingChanged;
         }
 
         /// <summary>
@@ -73,10 +74,13 @@ namespace DRANOVIK.DS3.Windows {
         /// Called when the inverter setting changed
         /// </summary>
         private void OnSettingChanged(object sender, InverterSettingChangedEventArgs e) {
-            // The handler runs on the raising thread without Invoke, so the grid is changed on
-            // whichever thread raised the event.
+            // The grid is changed on the UI thread, whichever thread raised the event.
             if(e.Setting.IsIDEqual(this.Setting.ID)) {
-                this.SetEditorValue(e.NewValue, e.SetChanged);
+                if(this.InvokeRequired) {
+                    this.Invoke(new Action<object, bool>(this.SetEditorValue), e.NewValue, e.SetChanged);
+                } else {
+                    this.SetEditorValue(e.NewValue, e.SetChanged);
+                }
             }
         }
 
@@ -89,6 +93,7 @@ namespace DRANOVIK.DS3.Windows {
             if(value != null) {
                 // Unlike the range editors, this setter raises no EditorValueChanged event.
                 this.HasChanged = setChanged;
+                this.ResetBackColor();
 
                 // The value must be a SelfTestData, or the cast throws. Data must hold at least 45
                 // bytes, since index 44 is read.
@@ -136,16 +141,17 @@ namespace DRANOVIK.DS3.Windows {
                 // The single value column fills the grid width.
                 this.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 
-                // A new "Value" column is added and rows are appended on each call and never
-                // cleared, so repeated updates add more columns and rows.
+                // Existing rows and columns are cleared, then a new "Value" column is added and
+                // the rows are filled.
+                this.Rows.Clear();
+                this.Columns.Clear();
                 DataGridViewColumn dataGridViewColumn = new DataGridViewColumn();
                 DataGridViewCell dataGridViewCell = new DataGridViewTextBoxCell();
                 dataGridViewColumn.CellTemplate = dataGridViewCell;
                 dataGridViewColumn.HeaderText = "Value";
                 this.Columns.Add(dataGridViewColumn);
 
-                // Each row holds one cell. That cell goes to the first column, so later columns
-                // added by repeated calls stay empty.
+                // Each row holds one cell, which goes to the single column.
                 for(int i = 0; i < st.Length; i++) {
                     DataGridViewRow dataGridViewRow = new DataGridViewRow();
 
@@ -279,9 +285,10 @@ namespace DRANOVIK.DS3.Windows {
         public void InitializeEditor(IInverter inverter, InverterSetting setting, ViewEditor viewEditor) {
             this.Setting = setting;
 
-            // The inverter must be non-null here. The handler stays subscribed for the inverter's
-            // lifetime.
+            // The inverter must be non-null here. The handler stays subscribed until the editor is
+            // disposed.
             inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(this.OnSettingChanged);
+            Disposed += (s, args) => inverter.SettingChanged -= OnSettingChanged;
         }
 
         /// <summary>
@@ -322,7 +329,8 @@ namespace DRANOVIK.DS3.Windows {
                 byte[] bytes = selfTestData.Data;
 
                 // Appends one item per byte in hexadecimal without leading zeros, so 0x0A shows as
-                // "A". Items are never cleared, so each update adds to the list.
+                // "A". Existing items are cleared first, so each update replaces the list.
+                this.Items.Clear();
                 for(int i = 0; i < bytes.Length; i++) {
                     this.Items.Add(string.Format("{0:X}", bytes[i]));
                 }
