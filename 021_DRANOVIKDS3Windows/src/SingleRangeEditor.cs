@@ -83,6 +83,8 @@ public class SingleRangeEditor : RadSpinEditor ,
                                   ViewEditor viewEditor)
     {
         // Set Properties
+        if ( Inverter != null )
+            Inverter.SettingChanged -= OnSettingChanged;
         Inverter = inverter;
         Setting = setting;
         ViewEditor = viewEditor;
@@ -109,6 +111,8 @@ public class SingleRangeEditor : RadSpinEditor ,
 
         //Add Event Handlers
         ValueChanged += OnValueChanged;
+        MouseDoubleClick -= OnMouseEditorDoubleClicked;
+        MouseDoubleClick += OnMouseEditorDoubleClicked;
 
 
 
@@ -119,6 +123,13 @@ public class SingleRangeEditor : RadSpinEditor ,
             object value = Inverter.GetSettingValueValue(Setting.ID);
             if ( value != null) { SetEditorValue( value , false ); }
         }
+    }
+
+    protected override void Dispose( bool disposing )
+    {
+        if ( disposing && Inverter != null )
+            Inverter.SettingChanged -= OnSettingChanged;
+        base.Dispose( disposing );
     }
 
     /// <summary>
@@ -148,7 +159,7 @@ public class SingleRangeEditor : RadSpinEditor ,
     {
         // Sends only when auto-update is on and there is an unsent edit. The flag is cleared
         // afterwards, so later mouse-ups do not resend the same value.
-        if ( hasChanged && AutoUpdate )
+        if ( hasChanged && AutoUpdate && Inverter != null )
         {
             Inverter.UpdateSetting( Setting.ID , Value , true );
             HasChanged = false;
