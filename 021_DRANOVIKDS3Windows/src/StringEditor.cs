@@ -98,6 +98,7 @@ public class StringEditor : RadTextBox,
     public void InitializeEditor(IInverter inverter , InverterSetting setting ,
                                  ViewEditor viewEditor)
     {
+        if ( Inverter != null ) { Inverter.SettingChanged -= OnSettingChanged; }
         Inverter = inverter;
         Setting = setting;
         ViewEditor = viewEditor;
@@ -127,6 +128,13 @@ public class StringEditor : RadTextBox,
     }
 
     public virtual void SetEnabled(bool enabled) { Enabled = enabled; }
+
+    protected override void Dispose(bool disposing)
+    {
+        if ( disposing && Inverter != null )
+            Inverter.SettingChanged -= OnSettingChanged;
+        base.Dispose( disposing );
+    }
 
     public void SetEditorValue( object value ,
                                 bool setChanged )
