@@ -75,6 +75,7 @@ namespace DRANOVIK.DS3.Windows
             if (this.Inverter != null)
             {
                 this.Inverter.SettingChanged += OnSettingChanged;
+                this.Disposed += (s, args) => this.Inverter.SettingChanged -= OnSettingChanged;
                 this.Format = System.Windows.Forms.DateTimePickerFormat.Time;
                 this.ShowUpDown = true;
 
@@ -106,6 +107,12 @@ namespace DRANOVIK.DS3.Windows
         /// </summary>
         public void SetEditorValue(object value, bool setChanged)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new SetValueDelegate(SetEditorValue), value, setChanged);
+                return;
+            }
+
             if (value != null)
             {
                 IsUpdating = true;
