@@ -103,6 +103,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += OnSettingChanged;
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
                 // A null value leaves the editor at its default and not red, unlike a null
                 // arriving later through SettingChanged.
                 var value = Inverter.GetSettingValueValue(Setting.ID);
@@ -131,7 +132,7 @@ namespace DRANOVIK.DS3.Windows
         /// </summary>
         protected virtual void SendUpdatedValue()
         {
-            if (hasChanged && AutoUpdate)
+            if (hasChanged && AutoUpdate && Inverter != null)
             {
                 Inverter.UpdateSetting(Setting.ID, Value, true);
                 // The HasChanged setter does not raise the event when cleared, so it is raised
