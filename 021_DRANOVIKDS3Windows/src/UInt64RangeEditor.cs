@@ -123,6 +123,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(OnSettingChanged);
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
 
                 // When the inverter has no value for the setting, the editor keeps its default
                 // value and its colour stays unmarked.
@@ -150,7 +151,7 @@ namespace DRANOVIK.DS3.Windows
 
         protected virtual void SendUpdatedValue()
         {
-            if (HasChanged && ((IEditorControl)this).AutoUpdate)
+            if (Inverter != null && HasChanged && ((IEditorControl)this).AutoUpdate)
             {
                 Inverter.UpdateSetting(Setting.ID, Value, true);
                 // Clearing HasChanged does not raise EditorValueChanged, so the event is raised
