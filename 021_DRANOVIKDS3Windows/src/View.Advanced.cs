@@ -114,7 +114,7 @@ namespace DRANOVIK.DS3.Windows
 				HasBeenActivated = true;
 				// Must run after HasBeenActivated is set, because ShowView does nothing until
 				// then; it also builds the items of a lazily created panel.
-				ShowView (hasTreeView ? View.ChildViews [0] : View);
+				ShowView (hasTreeView ? (Core.Views.View)multiViewTreeView.Nodes [0].Tag : View);
 				ResumeLayout (false);
 				ContentPanel.ResumeLayout ();
 				ContentPanelHost.ResumeLayout (false);
@@ -356,9 +356,10 @@ namespace DRANOVIK.DS3.Windows
 							{
 								if (enforce)
 								{
-									// Each visible editor that still holds an edit cancels one
+									// Each visible editor still counted as changed cancels its
 									// pending change, because the reload below overwrites it.
-									changeCount--;
+									if (changedEditors.Remove (editor.Editor))
+										changeCount--;
 									if (multiViewTreeView != null && multiViewTreeView.SelectedNode != null)
 									{
 										((Core.Views.View)multiViewTreeView.SelectedNode.Tag).Changed = false;
@@ -394,6 +395,8 @@ namespace DRANOVIK.DS3.Windows
 					control.StoreValue ();
 				});
 
+				changeCount = 0;
+				changedEditors.Clear ();
 				HasChanged = false;
 			}
 		}
@@ -454,11 +457,13 @@ namespace DRANOVIK.DS3.Windows
 
 			bool value = editor.HasChanged;
 			// An auto-update editor returning to its unchanged state cancels one pending change;
-			// any other notification adds one, so repeated edits on the same editor count several
-			// times.
+			// any other notification adds one, but each editor is counted only once.
 			if (!value && editor.AutoUpdate)
-				changeCount--;
-			else
+			{
+				if (changedEditors.Remove (editor))
+					changeCount--;
+			}
+			else if (changedEditors.Add (editor))
 				changeCount++;
 
 			HasChanged = changeCount > 0 ? true : value;
@@ -467,6 +472,7 @@ namespace DRANOVIK.DS3.Windows
 				Changed (this, e);
 		}
 		int changeCount;
+		HashSet<object> changedEditors = new HashSet<object> ();
 
 		public virtual void OnEditorDoubleClick(object sender, EventArgs e)
 		{
