@@ -246,12 +246,13 @@ namespace DRANOVIK.DS3.Windows.Client
                     System.IO.Directory.CreateDirectory(fullPath);
                 }
 
-                var dialog = new SaveFileDialog()
+                using (var dialog = new SaveFileDialog()
                 {
                     FileName = path,
                     DefaultExt = "csv",
                     InitialDirectory = fullPath
-                };
+                })
+                {
                 DialogResult result = dialog.ShowDialog();
                 if (result == DialogResult.OK)
                 {
@@ -260,6 +261,7 @@ namespace DRANOVIK.DS3.Windows.Client
                     // replaces the suggested one.
                     path = dialog.FileName;
                     snapshot.CreateCsvFile(path);
+                }
                 }
             }
             else
@@ -272,14 +274,18 @@ namespace DRANOVIK.DS3.Windows.Client
 
         private void ConvertBinToDat()
         {
-            var binToDatConverterForm = new BinToDatConverterForm();
-            binToDatConverterForm.ShowDialog();
+            using (var binToDatConverterForm = new BinToDatConverterForm())
+            {
+                binToDatConverterForm.ShowDialog();
+            }
         }
 
         private void InverterInstalltionAssistant()
         {
-            var inverterInstallationAssistant = new InverterInstallationAssistant();
-            inverterInstallationAssistant.ShowDialog();
+            using (var inverterInstallationAssistant = new InverterInstallationAssistant())
+            {
+                inverterInstallationAssistant.ShowDialog();
+            }
         }
 
 
