@@ -513,7 +513,7 @@ namespace DRANOVIK.Windows
 			}
 		}
 		
-		[DefaultValue(false)]
+		[DefaultValue(true)]
 		public bool AllowMultiselect
 		{
 			get
@@ -558,7 +558,7 @@ namespace DRANOVIK.Windows
 			}
 		}
 
-		[DefaultValue(true)]
+		[DefaultValue(false)]
 		public bool ShowGroupNodes { get; set; }
 
 		protected string GetTitle(IInverterRegistration registration)
@@ -591,7 +591,7 @@ namespace DRANOVIK.Windows
 		{
 			get
 			{
-				return this.connection.IsValid;
+				return this.connection != null && this.connection.IsValid;
 			}
 		}
 
@@ -671,6 +671,16 @@ namespace DRANOVIK.Windows
 			{
 				// Each call replaces any earlier finder; handlers are attached before FindAsync so
 				// early events are not missed.
+				if (this.finder != null)
+				{
+					this.finder.ProgressChanged -= new EventHandler<FinderProgressEventArgs>(finder_ProgressChanged);
+					this.finder.InverterFound -= new EventHandler<InverterFinderEventArgs>(finder_InverterFound);
+					if (this.finder.IsSearching)
+					{
+						this.finder.Cancel();
+					}
+				}
+
 				this.finder = this.Connection.Protocol.CreateFinder(this.Connection.Port, this.Connection.ConfigurationValueCollection);
 
 				this.finder.ProgressChanged += new EventHandler<FinderProgressEventArgs>(finder_ProgressChanged);
