@@ -171,7 +171,7 @@ namespace DRANOVIK.Windows
 		protected void SelectLastPort( )
 		{
 			var lastPortID = Settings.Default.LastPortId;
-			if (Interface != null && Interface.GetPorts().Exists( item => item.Name == lastPortID ))
+			if (Interface != null && Interface.GetPorts().Exists( item => item.ID == lastPortID ))
 			{
 				// The items indexer looks an item up by its Name, which DisplayPorts set to the
 				// port ID.
