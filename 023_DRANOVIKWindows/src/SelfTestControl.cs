@@ -251,6 +251,7 @@ namespace DRANOVIK.Windows
         /// </summary>
         private void Initialize()
         {
+            tester = null;
             if (registration != null && registration.Inverter != null)
             {
                 IInverter inverter = registration.Inverter;
