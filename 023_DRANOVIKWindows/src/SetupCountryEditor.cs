@@ -271,10 +271,10 @@ namespace DRANOVIK.Windows
 
 		private void BW_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-            // A "continue" run only waits for EnsureMPP's writes to be acknowledged. It skips the
-            // refresh, so the SuspendLayout from Actualize is matched by ResumeLayout only on a
+            // A "continue" run only waits for EnsureMPP's writes to be acknowledged. Unless it failed,
+            // it skips the refresh, so the SuspendLayout from Actualize is matched by ResumeLayout only on a
             // refresh run.
-            if ((String) e.Result != "continue")
+            if (e.Error != null || (String) e.Result != "continue")
             {
                 ActualizeInternal();
                 GB_Mode.Enabled = true;
@@ -442,12 +442,16 @@ namespace DRANOVIK.Windows
 
 		private void SelectCountry()
 		{
+		    if (CB_Countries.SelectedItem == null)
+		    {
+		        return;
+		    }
 		    selectedCountryId = byte.Parse((String) ((RadComboBoxItem) CB_Countries.SelectedItem).Tag);
 		}
 
 		private void RB_ProductionMode_CheckedChanged(object sender, EventArgs e)
 		{
-			if (((RadioButton) sender).Checked)
+			if (((RadioButton) sender).Checked && !byPass)
 			{
 				installer.Mode = InstallationMode.Production;
 				// Leaving for Production mode clears the stored country ID.
