@@ -208,9 +208,14 @@ namespace Telerik.WinControls.Docking.Assistance
 			Bitmap gotBitmap = GetGuideImage( dockingGuidesPosition );
 			if ( gotBitmap != null )
 			{
+				Bitmap oldImage = image;
 				image = gotBitmap;
 				CreateRegion();
 				SetRegion();
+				if ( oldImage != null && oldImage != image )
+				{
+					oldImage.Dispose();
+				}
 			}
 		}
 
@@ -233,7 +238,10 @@ namespace Telerik.WinControls.Docking.Assistance
 					bitmap = System.Drawing.Image.FromStream( stream ) as Bitmap;
 				}
 
-				return new Bitmap( bitmap );
+				using ( Bitmap original = bitmap )
+				{
+					return new Bitmap( original );
+				}
 			}
 			catch ( Exception ) 
 			{
@@ -343,6 +351,9 @@ namespace Telerik.WinControls.Docking.Assistance
 			}
 		}
 
+		[DllImport( "user32.dll" )]
+		private static extern int ReleaseDC( HandleRef hWnd, IntPtr hDC );
+
 		/// <summary>
 		/// Heloful in remote sessionsto avoid white framed form.
 		/// </summary>
@@ -353,10 +364,18 @@ namespace Telerik.WinControls.Docking.Assistance
 			{
 				IntPtr hdc = UnsafeNativeMethods.GetWindowDC( new HandleRef( this, this.Handle ) );
 
-				using ( Graphics g = Graphics.FromHdc( hdc ) )
+				try
 				{
-					if ( image != null )
-						g.DrawImage( image, new Rectangle( Point.Empty, BackgroundImage.Size ) );
+					using ( Graphics g = Graphics.FromHdc( hdc ) )
+					{
+						if ( image != null )
+							g.DrawImage( image, new Rectangle( Point.Empty, BackgroundImage.Size ) );
+					}
+				}
+				finally
+				{
+					if ( hdc != IntPtr.Zero )
+						ReleaseDC( new HandleRef( this, this.Handle ), hdc );
 				}
 			}
 			else
