@@ -82,6 +82,11 @@ namespace Telerik.WinControls.Docking
                     tabstrip.TabStripElement.TabSelected -= new TabEventHandler(TabStripElement_TabSelected);
                     tabstrip.Dispose();
                 }
+                hoverTimer.Stop();
+                hoverTimer.Tick -= new EventHandler(hoverTimer_Tick);
+                hoverTimer.Dispose();
+                if (filter != null)
+                    Application.RemoveMessageFilter(filter);
                 this.popup.Activate -= new EventHandler(popup_Activate);
                 this.popup.Dispose();
                 this.dockContainer.Dispose();
@@ -320,7 +325,10 @@ namespace Telerik.WinControls.Docking
                                     }
                                 }
                                 if (tabstrip.TabGroups[j].Tabs.Count == 0)
+                                {
                                     tabstrip.TabGroups.RemoveAt(j);
+                                    break;
+                                }
                                 if (tabstrip.TabGroups.Count == 0)
                                 {
                                     break;
