@@ -20,8 +20,8 @@ namespace Telerik.WinControls.Docking
 
 		/// <summary>
 		/// Fallback glyph used by SetIcon when the state-specific glyph is null. Only
-		/// InitializeDefaultIcon assigns it; the constructor never calls that, so unless a subclass
-		/// does, this stays null and an unthemed button shows no image.
+		/// InitializeDefaultIcon assigns it; the constructor calls that with the button type, so an
+		/// unthemed button shows the default image for its type.
 		/// </summary>
 		private Image glyphDefault = null;
 
@@ -81,6 +81,8 @@ namespace Telerik.WinControls.Docking
 			// SetIcon is the single place the visible icon is chosen.
 			this.DisplayStyle = DisplayStyle.Image;
 			this.ImageAlignment = ContentAlignment.MiddleCenter;
+			this.InitializeDefaultIcon(type);
+			this.ResetIcon();
 		}
 
 		#endregion
@@ -213,14 +215,16 @@ namespace Telerik.WinControls.Docking
 					// Image.FromStream needs its stream open for the image's whole life, so the
 					// bitmap or metafile is copied before the using block disposes the stream. Any
 					// other image type yields null.
-					Image image = Image.FromStream(stream);
-					if ( image is Bitmap )
+					using (Image image = Image.FromStream(stream))
 					{
-						result = new Bitmap(image);
-					}
-					else if ( image is System.Drawing.Imaging.Metafile )
-					{
-						result = (Image)((System.Drawing.Imaging.Metafile)image).Clone();
+						if ( image is Bitmap )
+						{
+							result = new Bitmap(image);
+						}
+						else if ( image is System.Drawing.Imaging.Metafile )
+						{
+							result = (Image)((System.Drawing.Imaging.Metafile)image).Clone();
+						}
 					}
 				}
 			}
