@@ -73,6 +73,11 @@ namespace Telerik.WinControls.Docking.Design
         {
             base.OnPaintAdornments(pe);
 
+            if (this.manager == null)
+            {
+                return;
+            }
+
             Pen borderPen = new Pen(Color.Red);
             borderPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
 
@@ -340,11 +345,13 @@ namespace Telerik.WinControls.Docking.Design
 
                 // Runs even without a site; a null control is then selected.
                 SelectionService.SetSelectedComponents(new object[] { control }, SelectionTypes.Replace);
-            }
-            finally
-            {
-                // Commits in finally, so the transaction closes even when a step throws.
                 transaction.Commit();
+            }
+            catch
+            {
+                // Cancels when a step throws, so the transaction closes without keeping a partial change.
+                transaction.Cancel();
+                throw;
             }
         }
 
@@ -371,10 +378,12 @@ namespace Telerik.WinControls.Docking.Design
                 }
 
                 SelectionService.SetSelectedComponents(new object[] { control }, SelectionTypes.Replace);
-            }
-            finally
-            {
                 transaction.Commit();
+            }
+            catch
+            {
+                transaction.Cancel();
+                throw;
             }
         }
 
@@ -521,6 +530,7 @@ namespace Telerik.WinControls.Docking.Design
 				{
 					this.beginSplitterDistance = clientPoint.Y;
 				}
+				this.splitterDistance = this.beginSplitterDistance;
             }
             this.resizing = true;
             return base.OnMouseDown(g, button, mouseLoc);
