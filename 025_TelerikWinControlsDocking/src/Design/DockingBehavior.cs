@@ -104,8 +104,13 @@ namespace Telerik.WinControls.Docking.Design
 				    selectedCompos[0] = (IComponent)this.presenterControl.LayoutList.ActiveElement;
                     // The drag image is taken from the owner control over the presenter's bounds
                     // and becomes the outline window's background before any movement.
+                    Bitmap oldDragImage = dragImage;
                     dragImage = TelerikPaintHelper.GetControlBmp(control, ((Control)this.presenterControl).Bounds);
                     InitializeOutlineForm(dragImage);
+                    if (oldDragImage != null && oldDragImage != dragImage)
+                    {
+                        oldDragImage.Dispose();
+                    }
                     draggedInstance = this.presenterControl.LayoutList.ActiveElement as IDraggable;
                     // The presenter bounds are in the owner control's client space. They are
                     // converted to screen space because DisplayDragRectangle passes rectangles
@@ -177,6 +182,10 @@ namespace Telerik.WinControls.Docking.Design
 			if (this.activeGlyph != null)
 			{
 				this.behaviorService.PopBehavior(activeGlyph.Behavior);
+			}
+			if (this.outlineForm != null && this.outlineForm.Visible)
+			{
+				this.outlineForm.Visible = false;
 			}
 
 			return base.OnMouseUp(g, button);
