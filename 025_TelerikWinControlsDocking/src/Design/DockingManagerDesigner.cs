@@ -223,8 +223,10 @@ namespace Telerik.WinControls.Docking.Design
         {
             // The layout dialog edits the manager that owns the site this action list's designer
             // is designing.
-            DockingDesignerForm designer = new DockingDesignerForm(this.host, (DockingManager)(this.designer.Component as IDockingSite).DockingManager);
-            designer.ShowDialog();
+            using (DockingDesignerForm designer = new DockingDesignerForm(this.host, (DockingManager)(this.designer.Component as IDockingSite).DockingManager))
+            {
+                designer.ShowDialog();
+            }
         }
         
         #region Help Links
