@@ -182,8 +182,8 @@ namespace Telerik.WinControls.Docking
 			HideAllItems();
 
 			// The enabled state set from this mask is partly overwritten below by the manager's
-			// Allow flags, the per-state switch and the final floating-site check, in that order;
-			// the last assignment wins.
+			// Allow flags and the per-state switch, in that order, and the final floating-site
+			// check can only disable AutoHide further.
 			DockState dsEnabled = DockStateEnabled(dockable);
 
 			((RadElement)menus["Floating"]).Visibility = ElementVisibility.Visible;
@@ -234,7 +234,7 @@ namespace Telerik.WinControls.Docking
 					break;
 			}
 
-			((RadElement)menus["AutoHide"]).Enabled = (dockable.DockingSite == null || dockable.DockingSite.DockingSiteType != DockingSiteType.FloatingContainerSite);
+			((RadElement)menus["AutoHide"]).Enabled = ((RadElement)menus["AutoHide"]).Enabled && (dockable.DockingSite == null || dockable.DockingSite.DockingSiteType != DockingSiteType.FloatingContainerSite);
 		}
 
 		private void BuildTdiContextMenu()
