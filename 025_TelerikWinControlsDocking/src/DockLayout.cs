@@ -149,21 +149,21 @@ namespace Telerik.WinControls.Docking
                     if( list1 == this.splitNode )
                     {
                         list2.Value.PreferredDockSize = new Size( parentList.Bounds.Width - ( list1.Value.PreferredDockSize.Width + this.splitterWidth ), list2.Value.PreferredDockSize.Height );
-                        // If the kept width fills or exceeds the parent, each child is given half
-                        // of the parent width instead.
-                        if( parentList.Bounds.Width - list1.Value.PreferredDockSize.Width <= 0 )
+                        // If the kept width and the splitter fill or exceed the parent, each child
+                        // is given half of the width left after the splitter instead.
+                        if( parentList.Bounds.Width - ( list1.Value.PreferredDockSize.Width + this.splitterWidth ) <= 0 )
                         {
-                            list1.Value.PreferredDockSize = new Size( parentList.Bounds.Width / 2, list1.Value.PreferredDockSize.Height );
-                            list2.Value.PreferredDockSize = new Size( parentList.Bounds.Width / 2, list2.Value.PreferredDockSize.Height );
+                            list1.Value.PreferredDockSize = new Size( ( parentList.Bounds.Width - this.splitterWidth ) / 2, list1.Value.PreferredDockSize.Height );
+                            list2.Value.PreferredDockSize = new Size( parentList.Bounds.Width - this.splitterWidth - list1.Value.PreferredDockSize.Width, list2.Value.PreferredDockSize.Height );
                         }
                     }
                     else if( list2 == this.splitNode )
                     {
                         list1.Value.PreferredDockSize = new Size( parentList.Bounds.Width - ( list2.Value.PreferredDockSize.Width + this.splitterWidth ), list1.Value.PreferredDockSize.Height );
-                        if( parentList.Bounds.Width - list2.Value.PreferredDockSize.Width <= 0 )
+                        if( parentList.Bounds.Width - ( list2.Value.PreferredDockSize.Width + this.splitterWidth ) <= 0 )
                         {
-                            list1.Value.PreferredDockSize = new Size( parentList.Bounds.Width / 2, list1.Value.PreferredDockSize.Height );
-                            list2.Value.PreferredDockSize = new Size( parentList.Bounds.Width / 2, list2.Value.PreferredDockSize.Height );
+                            list1.Value.PreferredDockSize = new Size( ( parentList.Bounds.Width - this.splitterWidth ) / 2, list1.Value.PreferredDockSize.Height );
+                            list2.Value.PreferredDockSize = new Size( parentList.Bounds.Width - this.splitterWidth - list1.Value.PreferredDockSize.Width, list2.Value.PreferredDockSize.Height );
                         }
                     }
                     else
@@ -200,19 +200,19 @@ namespace Telerik.WinControls.Docking
                     if( list1 == this.splitNode )
                     {
                         list2.Value.PreferredDockSize = new Size( list2.Value.PreferredDockSize.Width, parentList.Bounds.Height - ( list1.Value.PreferredDockSize.Height + this.splitterWidth ) );
-                        if( parentList.Bounds.Height - list1.Value.PreferredDockSize.Height <= 0 )
+                        if( parentList.Bounds.Height - ( list1.Value.PreferredDockSize.Height + this.splitterWidth ) <= 0 )
                         {
-                            list1.Value.PreferredDockSize = new Size( list1.Value.PreferredDockSize.Width, parentList.Bounds.Height / 2 );
-                            list2.Value.PreferredDockSize = new Size( list2.Value.PreferredDockSize.Width, parentList.Bounds.Height / 2 );
+                            list1.Value.PreferredDockSize = new Size( list1.Value.PreferredDockSize.Width, ( parentList.Bounds.Height - this.splitterWidth ) / 2 );
+                            list2.Value.PreferredDockSize = new Size( list2.Value.PreferredDockSize.Width, parentList.Bounds.Height - this.splitterWidth - list1.Value.PreferredDockSize.Height );
                         }
                     }
                     else if( list2 == this.splitNode )
                     {
                         list1.Value.PreferredDockSize = new Size( list1.Value.PreferredDockSize.Width, parentList.Bounds.Height - ( list2.Value.PreferredDockSize.Height + this.splitterWidth ) );
-                        if( parentList.Bounds.Height - list2.Value.PreferredDockSize.Height <= 0 )
+                        if( parentList.Bounds.Height - ( list2.Value.PreferredDockSize.Height + this.splitterWidth ) <= 0 )
                         {
-                            list1.Value.PreferredDockSize = new Size( list1.Value.PreferredDockSize.Width, parentList.Bounds.Height / 2 );
-                            list2.Value.PreferredDockSize = new Size( list2.Value.PreferredDockSize.Width, parentList.Bounds.Height / 2 );
+                            list1.Value.PreferredDockSize = new Size( list1.Value.PreferredDockSize.Width, ( parentList.Bounds.Height - this.splitterWidth ) / 2 );
+                            list2.Value.PreferredDockSize = new Size( list2.Value.PreferredDockSize.Width, parentList.Bounds.Height - this.splitterWidth - list1.Value.PreferredDockSize.Height );
                         }
                     }
                     else
@@ -237,16 +237,16 @@ namespace Telerik.WinControls.Docking
                     this.AddSplitter( node.Parent, Orientation.Horizontal, new Rectangle( list1.Value.Bounds.Left, list2.Value.Bounds.Top - this.splitterWidth, list1.Value.Bounds.Width, this.splitterWidth ) );
                 }
                 // Leaves get their presenter shown. An inner child is recursed into through its
-                // left child, which makes that child the next parent to split.
+                // first existing child, which makes that child the next parent to split.
                 if( list1.IsLeaf )
                     ShowPresenter( list1 );
                 else
-                    BuildLayout( list1.Left );
+                    BuildLayout( list1.Left != null ? list1.Left : list1.Right );
 
                 if( list2.IsLeaf )
                     ShowPresenter( list2 );
                 else
-                    BuildLayout( list2.Left );
+                    BuildLayout( list2.Left != null ? list2.Left : list2.Right );
             }
         }
 
@@ -350,11 +350,11 @@ namespace Telerik.WinControls.Docking
                     }
                     else
                     {
-                        this.HidePresenter( node.Parent.Left );
+                        this.HidePresenter( singleNode );
                     }
                 }
                 else
-                    this.BuildLayout( singleNode.Left );
+                    this.BuildLayout( singleNode.Left != null ? singleNode.Left : singleNode.Right );
 
                 return true;
             }
@@ -406,7 +406,7 @@ namespace Telerik.WinControls.Docking
                 if( singleNode.IsLeaf )
                     this.ShowPresenter( singleNode );
                 else
-                    this.BuildLayout( singleNode.Left );
+                    this.BuildLayout( singleNode.Left != null ? singleNode.Left : singleNode.Right );
                 return true;
             }
 
@@ -425,7 +425,7 @@ namespace Telerik.WinControls.Docking
                 if( singleNode.IsLeaf )
                     this.ShowPresenter( singleNode );
                 else
-                    this.BuildLayout( singleNode.Left );
+                    this.BuildLayout( singleNode.Left != null ? singleNode.Left : singleNode.Right );
                 return true;
             }
 
