@@ -44,9 +44,8 @@ namespace Telerik.WinControls.Docking
 		/// <summary>Initializes a new instance of the DockPresenterCaptionElement class.</summary>
 		public DockPresenterCaptionElement(DockPresenterElement presenterElement)
 		{
-			// This constructor leaves AutoSizeMode at its default. Event handlers below
-			// dereference presenterElement, so instances made with the parameterless constructor
-			// fail on mouse input.
+			// This constructor leaves AutoSizeMode at its default. Event handlers below do nothing
+			// when presenterElement is null, as with the parameterless constructor.
 			this.presenterElement = presenterElement;
 		}
 		#endregion
@@ -109,6 +108,8 @@ namespace Telerik.WinControls.Docking
 
 		void dropDownButton_MouseDown(object sender, MouseEventArgs e)
 		{
+			if (this.presenterElement == null || this.presenterElement.LayoutList == null)
+				return;
 			// A DockWindow reuses its own menu. Any other active element gets a new menu each time
 			// it opens.
 			if (this.presenterElement.LayoutList.ActiveElement is DockWindow)
@@ -127,7 +128,7 @@ namespace Telerik.WinControls.Docking
 			base.OnMouseUp(e);
 			// The right-button menu is shown at the click position converted to screen
 			// coordinates.
-			if (this.presenterElement.LayoutList != null && e.Button == MouseButtons.Right)
+			if (this.presenterElement != null && this.presenterElement.LayoutList != null && e.Button == MouseButtons.Right)
 			{
 				if (this.presenterElement.LayoutList.ActiveElement is DockWindow)
 				{
@@ -205,13 +206,13 @@ namespace Telerik.WinControls.Docking
 			{
 				// A double-click floats the panel only while it is pinned, floating is allowed and
 				// a docking site exists.
-				if (this.presenterElement.LayoutList.DockManager.AllowFloating && this.presenterElement.LayoutList.DockingSite != null)
+				if (this.presenterElement != null && this.presenterElement.LayoutList != null && this.presenterElement.LayoutList.DockManager.AllowFloating && this.presenterElement.LayoutList.DockingSite != null)
 					this.presenterElement.LayoutList.DockingSite.Float(presenterElement.LayoutList);
 			}
 		}
 		internal void pinButton_Click(object sender, System.EventArgs e)
 		{
-			if (presenterElement.LayoutList == null)
+			if (presenterElement == null || presenterElement.LayoutList == null)
 				return;
 			if (IsPinned) // autohide
 			{
