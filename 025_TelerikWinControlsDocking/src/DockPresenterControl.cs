@@ -77,6 +77,7 @@ namespace Telerik.WinControls.Docking
             // so a control never shown still builds its children before disposing them.
             if (disposing)
                 this.DockPresenterElement.Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>
