@@ -435,6 +435,12 @@ namespace Telerik.WinControls.Docking
         {
             if (this.list != list)
             {
+                if (this.list != null)
+                {
+                    this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
+                    this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
+                    this.list.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(list_PropertyChanged);
+                }
                 this.list = list;
                 this.list.LayoutListChanged += new LayoutListEventHandler(list_LayoutListChanged);
                 this.list.ActiveElementChanged += new LayoutListEventHandler(list_ActiveElementChanged);
@@ -822,6 +828,13 @@ namespace Telerik.WinControls.Docking
             if (this.list == list)
             {
                 return false;
+            }
+
+            if (this.list != null)
+            {
+                this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
+                this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
+                this.list.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(list_PropertyChanged);
             }
 
             this.list = list;
