@@ -81,7 +81,7 @@ namespace Telerik.WinControls.Docking
 			set	{ isInitialized = value;	}
 		}
 		
-		private BitVector32 engineState = new BitVector32(0x00000000);
+		private BitVector32 engineState = new BitVector32(PROCESS_EVENTS);
 		
 		internal bool ProcessEvents
 		{
@@ -296,17 +296,20 @@ namespace Telerik.WinControls.Docking
             base.Dispose(disposing);
 		}
 
+        private Form subscribedParentForm = null;
+
         protected override void OnParentChanged(EventArgs e)
         {
-            if (ParentForm != null)
+            if (this.subscribedParentForm != null)
             {
-                ParentForm.FormClosed -= new FormClosedEventHandler(this.ParentFormClosed);
+                this.subscribedParentForm.FormClosed -= new FormClosedEventHandler(this.ParentFormClosed);
             }
             base.OnParentChanged(e);
 
-            if (ParentForm != null)
+            this.subscribedParentForm = ParentForm;
+            if (this.subscribedParentForm != null)
             {
-                ParentForm.FormClosed += new FormClosedEventHandler(this.ParentFormClosed);
+                this.subscribedParentForm.FormClosed += new FormClosedEventHandler(this.ParentFormClosed);
             }
         }
 
@@ -624,6 +627,7 @@ namespace Telerik.WinControls.Docking
                     	parentForm.Close();
 					}
                 }
+                return true;
             }
 
             return false;
@@ -1229,6 +1233,8 @@ namespace Telerik.WinControls.Docking
             this.ProcessEvents = false;            
 
             XmlTextReader textReader = new XmlTextReader(fileName);            
+            try
+            {
             textReader.XmlResolver = null;
 
             XmlSerializer serializer = new XmlSerializer(typeof(XmlDockingManager));            
@@ -1240,8 +1246,12 @@ namespace Telerik.WinControls.Docking
             LoadFromXmlCore(manager);
 
             this.OnLayoutLoaded();
-
-            this.ProcessEvents = true;
+            }
+            finally
+            {
+                textReader.Close();
+                this.ProcessEvents = true;
+            }
         }       
 
         private void GetDockablesFromTree(BinaryNode<LayoutList> node, List<IDockable> dockables)
@@ -1465,7 +1475,11 @@ namespace Telerik.WinControls.Docking
 
                 this.AutoHideThemeName = themeName;
 
-                (this.dragManager as DragDockManager).ThemeName = themeName;
+                DragDockManager dragDockManager = this.dragManager as DragDockManager;
+                if (dragDockManager != null)
+                {
+                    dragDockManager.ThemeName = themeName;
+                }
             }
         }
         #endregion
