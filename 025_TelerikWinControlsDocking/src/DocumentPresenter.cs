@@ -103,6 +103,14 @@ namespace Telerik.WinControls.Docking
             set
             {
                 items[index] = value;                
+                // do notify
+                object[] removeContext = new object[1];
+                removeContext[0] = index;
+                OnLayoutListChanged(new LayoutListEventArgs(LayoutListChangeType.RemoveAt, removeContext));
+                object[] insertContext = new object[2];
+                insertContext[0] = index;
+                insertContext[1] = value;
+                OnLayoutListChanged(new LayoutListEventArgs(LayoutListChangeType.Insert, insertContext));
             }
         }          
         #endregion
@@ -295,6 +303,7 @@ namespace Telerik.WinControls.Docking
         }
 
         public LayoutList(string text)
+            : this()
         {                        
             this.text = text;
         }        
@@ -623,6 +632,8 @@ namespace Telerik.WinControls.Docking
             LayoutList list = obj as LayoutList;
             if (list != null)
             {
+                if (this.DockPosition == list.DockPosition)
+                    return 0;
                 if (this.DockPosition > list.DockPosition)
                 {
                     return 1;
