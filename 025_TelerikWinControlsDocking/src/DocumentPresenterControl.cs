@@ -51,6 +51,7 @@ namespace Telerik.WinControls.Docking
         {
             if (disposing)
                 DocumentPresenterElement.Dispose();
+            base.Dispose(disposing);
         }
 
 
