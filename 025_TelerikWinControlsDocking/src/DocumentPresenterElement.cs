@@ -27,6 +27,17 @@ namespace Telerik.WinControls.Docking
 			if (disposing)
 			{
 				this.MouseMove -= new MouseEventHandler(DocumentPresenterElement_MouseMove);
+				if (this.list != null)
+				{
+					this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
+					this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
+					this.list.PropertyChanged -= new PropertyChangedEventHandler(list_PropertyChanged);
+				}
+				if (this.manager != null)
+				{
+					this.manager.DockingStateChanged -= new DockingChangedEventHandler(manager_DockingStateChanged);
+				}
+				this.UnWireEvents();
                 this.tabStripElement.Items.ItemsChanged -= Items_ItemsChanged;
                 this.tabStripElement.TabSelected -= TabStripElement_TabSelected;
 				this.tabStripElement.TabSelecting -= new TabCancelEventHandler(tabStripElement_TabSelecting);
@@ -53,7 +64,7 @@ namespace Telerik.WinControls.Docking
 			this.Children.Add(this.background);
 
 			this.border = new BorderPrimitive();
-			this.background.AutoSizeMode = RadAutoSizeMode.FitToAvailableSize;
+			this.border.AutoSizeMode = RadAutoSizeMode.FitToAvailableSize;
             this.border.Class = "DockPresenterElementBorder";
 			this.Children.Add(this.border);
 			
@@ -195,7 +206,7 @@ namespace Telerik.WinControls.Docking
 		/// </summary>
 		void tabStripElement_MouseUp(object sender, MouseEventArgs e)
 		{
-			if (e.Button == MouseButtons.Right && this.tabStripElement.SelectedTab.Bounds.Contains(new System.Drawing.Point(e.X, e.Y)))
+			if (e.Button == MouseButtons.Right && this.tabStripElement.SelectedTab != null && this.tabStripElement.SelectedTab.Bounds.Contains(new System.Drawing.Point(e.X, e.Y)))
 			{
 				DockableTab selTab = this.tabStripElement.SelectedTab as DockableTab;
 				if (selTab.Element is DockWindow)
@@ -210,7 +221,7 @@ namespace Telerik.WinControls.Docking
 					menu.Show(Control.MousePosition);
 				}
 			}
-			else if(e.Button == MouseButtons.Middle && this.tabStripElement.SelectedTab.Bounds.Contains(new System.Drawing.Point(e.X, e.Y)))
+			else if(e.Button == MouseButtons.Middle && this.tabStripElement.SelectedTab != null && this.tabStripElement.SelectedTab.Bounds.Contains(new System.Drawing.Point(e.X, e.Y)))
 			{
 				DockableTab selTab = this.tabStripElement.SelectedTab as DockableTab;
 				if(selTab != null && selTab.Element != null)
@@ -650,6 +661,12 @@ namespace Telerik.WinControls.Docking
 		{
 			if (this.list != list)
 			{
+				if (this.list != null)
+				{
+					this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
+					this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
+					this.list.PropertyChanged -= new PropertyChangedEventHandler(list_PropertyChanged);
+				}
 				this.list = list;
 				this.list.LayoutListChanged += new LayoutListEventHandler(list_LayoutListChanged);
 				this.list.ActiveElementChanged += new LayoutListEventHandler(list_ActiveElementChanged);
@@ -918,8 +935,8 @@ namespace Telerik.WinControls.Docking
 		{
 			if(this.IsActive)
 			{
-				IDockable firstObject = this.list.Count > 0 ? this.list[0] : null;
-				IDockable activeObject = this.list.ActiveElement != null ? this.list.ActiveElement : firstObject;
+				IDockable firstObject = this.list != null && this.list.Count > 0 ? this.list[0] : null;
+				IDockable activeObject = this.list != null && this.list.ActiveElement != null ? this.list.ActiveElement : firstObject;
 				this.RaiseDeactivated(activeObject, new EventArgs());
 				isActive = false;
 			}
@@ -940,6 +957,12 @@ namespace Telerik.WinControls.Docking
 			if (this.list == list)
 			{
 				return false;
+			}
+			if (this.list != null)
+			{
+				this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
+				this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
+				this.list.PropertyChanged -= new PropertyChangedEventHandler(list_PropertyChanged);
 			}
 			this.list = list;
 			if (this.list != null)
