@@ -18,13 +18,14 @@ namespace Telerik.WinControls.Docking
             /// Holds the docking settings as they were before the drag. Ctrl temporarily turns them
             /// off, and ResetDragging restores them.
             /// </summary>
-            bool prevAllowDock, prevGuides;
+            bool prevAllowDock, prevGuides, ctrlSuspended;
             private IDockManager dockManager;
             private DockingGuidesManager dockingGuidesManager;
 			private FloatContainer floating = null;
             private DockLayoutInfo defaultDockTarget = null;
             private DockLayoutInfo previousDockTarget = null;
             private Rectangle currentDockRectangle = Rectangle.Empty;
+            private Cursor documentValidCursor, documentInvalidCursor;
 
             public DragDockManager(IDockManager dockingManager)
             {
@@ -48,8 +49,8 @@ namespace Telerik.WinControls.Docking
     		}
             /// <summary>
             /// Runs the base cleanup first. After that, a hidden float container is shown again at
-            /// the last drag rectangle and activated, and the guides and docking settings are
-            /// restored.
+            /// the last drag rectangle and activated, the guides are hidden, the docking settings that
+            /// Ctrl turned off are restored and the drop menu is disarmed.
             /// </summary>
             protected override void ResetDragging()
             {
@@ -64,8 +65,13 @@ namespace Telerik.WinControls.Docking
                 }
                 floating = null;
                 dockingGuidesManager.HideDockingGuides(DockingGuidesType.HostAndTargetGuides);
-                dockManager.AllowDocking = prevAllowDock;
-                dockManager.EnableDockingGuides = prevGuides;
+                if (ctrlSuspended)
+                {
+                    dockManager.AllowDocking = prevAllowDock;
+                    dockManager.EnableDockingGuides = prevGuides;
+                    ctrlSuspended = false;
+                }
+                activateContextMenu = false;
             }
 
             public override void Dispose()
@@ -90,6 +96,12 @@ namespace Telerik.WinControls.Docking
 					case NativeMethods.WM_SYSKEYDOWN:
 						if (keyData == Keys.ControlKey)
 						{
+                            if (!ctrlSuspended)
+                            {
+                                prevAllowDock = dockManager.AllowDocking;
+                                prevGuides = dockManager.EnableDockingGuides;
+                                ctrlSuspended = true;
+                            }
                             dockManager.EnableDockingGuides = false;
                             dockManager.AllowDocking = false;
                             dockingGuidesManager.HideDockingGuides(DockingGuidesType.HostAndTargetGuides);
@@ -101,8 +113,12 @@ namespace Telerik.WinControls.Docking
 		case NativeMethods.WM_KEYLAST:
 			if (keyData == Keys.ControlKey)
 			{
-                            dockManager.AllowDocking = prevAllowDock;
-                            dockManager.EnableDockingGuides = prevGuides;
+                            if (ctrlSuspended)
+                            {
+                                dockManager.AllowDocking = prevAllowDock;
+                                dockManager.EnableDockingGuides = prevGuides;
+                                ctrlSuspended = false;
+                            }
 							return true;
 																	}
 			break;
@@ -229,7 +245,7 @@ namespace Telerik.WinControls.Docking
                                 Control c1 = dockableItem as Control;
                                 if (c1 != null)
                                 {
-                                    c1.Cursor = new Cursor(new System.IO.MemoryStream(Resource.DocumentValid));
+                                    c1.Cursor = documentValidCursor ?? (documentValidCursor = new Cursor(new System.IO.MemoryStream(Resource.DocumentValid)));
                                     activateContextMenu = true;
                                 }
 
@@ -246,7 +262,7 @@ namespace Telerik.WinControls.Docking
                                 Control c2 = dockableItem as Control;
                                 if (c2 != null)
                                 {
-                                    c2.Cursor = new Cursor(new System.IO.MemoryStream(Resource.DocumentInvalid));
+                                    c2.Cursor = documentInvalidCursor ?? (documentInvalidCursor = new Cursor(new System.IO.MemoryStream(Resource.DocumentInvalid)));
                                     activateContextMenu = false;
                                 }
                                 DockingGuidesManager.HideDockingGuides(DockingGuidesType.HostAndTargetGuides);
