@@ -35,6 +35,8 @@ namespace Telerik.WinControls.Docking
 			protected Bitmap draggedInstanceImage = null;
 			protected IDraggable draggedInstance = null;
       		private bool filterMode = false;
+			private bool dragRectangleDrawn = false;
+			private Cursor documentCursor = null;
         #endregion
         
         #region Features
@@ -159,10 +161,10 @@ namespace Telerik.WinControls.Docking
                     IDockable dockInstance = this.draggedInstance as IDockable;
                     DocumentPresenterControl isDocumentPresenter = dockInstance != null ? dockInstance.DefaultPresenter as DocumentPresenterControl : null;
 
-                    // Even though this sits inside the shim setup, it sets the opacity of the
-                    // outline form, not of the shim.
+                    // Document presenters keep the default opacity of the shim. Every other
+                    // dockable gets the manager's DragDockOpacity.
                     if (manager != null && isDocumentPresenter == null)
-                        this.outlineForm.Opacity = manager.DragDockOpacity;
+                        this.shimForm.Opacity = manager.DragDockOpacity;
                     AddOwnedForm(this.shimForm);
     			}
     		}
@@ -248,7 +250,8 @@ namespace Telerik.WinControls.Docking
     		protected virtual void ResetDragging() {
     			try {
 			
-    				this.ClearDragRectangle();
+    				if (this.dragRectangleDrawn)
+    					this.ClearDragRectangle();
 			
 			this.ClearShimFrame();
 			
@@ -269,6 +272,9 @@ namespace Telerik.WinControls.Docking
 			if (this.OutlineForm != null && this.OutlineForm.Visible) {
 			this.OutlineForm.Dispose();
 			this.OutlineForm = null;
+			}
+			else if (this.outlineForm != null) {
+			(this.outlineForm as Control).BackgroundImage = null;
 			}
 			
 					if (this.draggedInstanceImage != null) {
@@ -291,6 +297,7 @@ namespace Telerik.WinControls.Docking
 					Application.RemoveMessageFilter(this);
     			} finally {
     				this.isDragging = false;
+    				this.dragRectangleDrawn = false;
     			}
     		}
         
@@ -495,7 +502,12 @@ namespace Telerik.WinControls.Docking
                     {
                         source.Capture = true;
 
-                        System.Windows.Forms.Cursor cursor = new Cursor(new System.IO.MemoryStream(Resource.DocumentValid));
+                        if (this.documentCursor == null)
+                        {
+                            using (System.IO.MemoryStream cursorStream = new System.IO.MemoryStream(Resource.DocumentValid))
+                                this.documentCursor = new Cursor(cursorStream);
+                        }
+                        System.Windows.Forms.Cursor cursor = this.documentCursor;
                         source.Cursor = cursor;
                     }
                     Application.AddMessageFilter(this);
@@ -525,11 +537,12 @@ namespace Telerik.WinControls.Docking
                 {
     				// Erasing is skipped on the first real move, because nothing has been drawn
     				// yet at the start rectangle.
-    				if (this.initialDragRectangle != this.previousDragRectangle)
+    				if (this.dragRectangleDrawn)
     					this.ClearDragRectangle();
     				Rectangle displayRect = this.CalculateDragRectangle(mousePosition);
     				this.DisplayDragRectangle(this.currentDragRectangle);
     				this.previousDragRectangle = currentDragRectangle;
+    				this.dragRectangleDrawn = true;
     			}
     		}
     
@@ -581,6 +594,11 @@ namespace Telerik.WinControls.Docking
     	            this.shimForm.Dispose();
     	            this.shimForm = null;
     	        }
+    	        if (documentCursor != null)
+    	        {
+    	            this.documentCursor.Dispose();
+    	            this.documentCursor = null;
+    	        }
     	    }
 
     	    #endregion
@@ -597,8 +615,8 @@ namespace Telerik.WinControls.Docking
     			int message = msg.Msg;
     			// For keyboard messages WParam holds the virtual key code. For WM_NCHITTEST it is
     			// compared against raw values further down.
-    			int keyData = msg.WParam.ToInt32();
-    			int keyData2 = msg.LParam.ToInt32();
+    			int keyData = unchecked((int)msg.WParam.ToInt64());
+    			int keyData2 = unchecked((int)msg.LParam.ToInt64());
     
     			Keys keyPress = (Keys) keyData;
     
@@ -632,7 +650,8 @@ namespace Telerik.WinControls.Docking
     
     			// Right and middle buttons cancel the drag, a left-button release ends it, and
     			// mouse moves drive it.
-    			if (message >= NativeMethods.WM_MOUSEMOVE && message <= NativeMethods.WM_MOUSELAST) 
+    			if ((message >= NativeMethods.WM_MOUSEMOVE && message <= NativeMethods.WM_MOUSELAST) ||
+    			    (message >= NativeMethods.WM_NCLBUTTONUP && message <= NativeMethods.WM_NCMBUTTONUP)) 
     			{
     				switch (message) {
     					case NativeMethods.WM_MOVE:
