@@ -46,7 +46,7 @@ namespace Telerik.WinControls.Docking
         /// <summary>
         /// Global unique identifier for this instance.
         /// </summary>
-        private Guid guid = new Guid();
+        private Guid guid = Guid.NewGuid();
         private System.ComponentModel.IContainer components = null;
         #endregion
 
@@ -295,8 +295,8 @@ namespace Telerik.WinControls.Docking
 			}
 
 			int msg = m.Msg;
-			int wParam = m.WParam.ToInt32();
-			int lParam = m.LParam.ToInt32();
+			int wParam = unchecked((int)m.WParam.ToInt64());
+			int lParam = unchecked((int)m.LParam.ToInt64());
 
             switch (msg)
             {
