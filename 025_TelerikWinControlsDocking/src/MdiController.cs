@@ -284,14 +284,15 @@ namespace Telerik.WinControls.Docking
 		/// </summary>
 		public void Dispose()
 		{
-			// The list shrinks on each removal while index still grows, so the entry that moves
-			// into the freed slot is not checked in this pass.
-			for (int index=0; index<manager.Documents.Count; index++)
+			UnWireEvents();
+			// Documents builds a new collection on each read, so one snapshot is walked.
+			DockableWindowCollection documents = manager.Documents;
+			for (int index=0; index<documents.Count; index++)
 			{
-				if (manager.Documents[index] is DocumentPane && 
-					((DocumentPane)manager.Documents[index]).MdiChildInternal != null)
+				if (documents[index] is DocumentPane && 
+					((DocumentPane)documents[index]).MdiChildInternal != null)
 				{
-					manager.RemoveDocument(manager.Documents[index]);
+					manager.RemoveDocument(documents[index]);
 				}
 			}
 		}
