@@ -385,7 +385,7 @@ namespace Telerik.WinControls.Docking
             {
                 if (this.guid == Guid.Empty)
                 {
-                    this.guid = Guid.Empty;
+                    this.guid = Guid.NewGuid();
                 }
                 return this.guid;
             }
