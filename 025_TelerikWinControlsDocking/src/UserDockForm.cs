@@ -109,8 +109,9 @@ namespace Telerik.WinControls.Docking
 		public new void Close()
 		{
 			// The manager detaches the window first, and only then does the form itself close.
-			// This method relies on a manager being set.
-			this.DockManager.Remove(this);
+			// Without a manager the form simply closes.
+			if (this.DockManager != null)
+				this.DockManager.Remove(this);
 			base.Close();
 		}
 
