@@ -76,7 +76,17 @@ namespace Telerik.WinControls.Docking
             }
             else
             {
-                System.Reflection.Assembly thisAssembly = System.Reflection.Assembly.Load( this.Assembly );
+                System.Reflection.Assembly thisAssembly = null;
+                try
+                {
+                    thisAssembly = System.Reflection.Assembly.Load( this.Assembly );
+                }
+                catch( System.IO.IOException )
+                {
+                }
+                catch( BadImageFormatException )
+                {
+                }
                 if( thisAssembly == null )
                 {
                     return null;
@@ -99,7 +109,8 @@ namespace Telerik.WinControls.Docking
             // The manager is assigned before LoadState, so the site already has it while the state
             // tree is loaded.
             site.DockingManager = manager;
-            site.LoadState( this.RootNode.Deserialize( manager, host ) );
+            if( this.RootNode != null )
+                site.LoadState( this.RootNode.Deserialize( manager, host ) );
 
             // The two parts of "X;Y" are parsed back into a Point, and visibility is added to the
             // site's Hashtable under "Visible" as a bool.
