@@ -104,6 +104,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += OnSettingChanged;
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
 
                 var value = Inverter.GetSettingValueValue(Setting.ID);
                 if (value != null)

@@ -76,6 +76,7 @@ namespace DRANOVIK.DS3.Windows
             if (this.Inverter != null)
             {
                 this.Inverter.SettingChanged += OnSettingChanged;
+                this.Disposed += (s, args) => this.Inverter.SettingChanged -= OnSettingChanged;
 
                 object settingValue = this.Inverter.GetSettingValueValue(this.Setting.ID);
                 if (settingValue != null)

@@ -63,6 +63,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(OnSettingChanged);
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
                 var value = Inverter.GetSettingValueValue(Setting.ID);
                 if (value != null)
                     SetEditorValue(value, false);

@@ -55,6 +55,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(OnSettingChanged);
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
                 // Loaded with setChanged false so a freshly shown editor is not marked as edited.
                 // With no Inverter, the toggles keep their unchecked designer state.
                 var settingValue = Inverter.GetSettingValueValue(Setting.ID);
@@ -92,7 +93,7 @@ namespace DRANOVIK.DS3.Windows
                         // The option's value is the shift count. Example: for 0x60 with positions
                         // 5, 6 and 7, (0x60>>5)&1 = 1 and (0x60>>6)&1 = 1 check the checkbox and
                         // the error button, while (0x60>>7)&1 = 0 leaves warning unchecked.
-                        lb.IsChecked = (((ValueTyped >> (int)settingOption.GetValue()) & 1) == 1);
+                        lb.IsChecked = (((ValueTyped >> Convert.ToInt32(settingOption.GetValue())) & 1) == 1);
                     }
                 }
                 IsUpdating = false;
@@ -125,7 +126,7 @@ namespace DRANOVIK.DS3.Windows
                 var radToggleButton = (Telerik.WinControls.UI.RadToggleButton)sender;
                 // Each call edits only the sender's bit. Example: clearing position 6 on 0x60
                 // gives 0x60 & ~0x40 = 0x20, and setting position 7 then gives 0xA0.
-                int bitPosition = (int)FindSettingOptionByControl(radToggleButton).GetValue();
+                int bitPosition = Convert.ToInt32(FindSettingOptionByControl(radToggleButton).GetValue());
                 if (radToggleButton.IsChecked)
                     ValueTyped |= (byte)(1 << bitPosition);
                 else

@@ -54,6 +54,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(OnSettingChanged);
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
                 // Applied with setChanged false, so the initial load does not count as an edit.
                 // Without an Inverter the controls stay unchecked.
                 var settingValue = Inverter.GetSettingValueValue(Setting.ID);
@@ -91,7 +92,7 @@ namespace DRANOVIK.DS3.Windows
                         // Example: for 0x03 with positions 0, 1 and 2, bits 0 and 1 are set, so
                         // the checkbox and the error button are checked; (0x03>>2)&1 = 0 leaves
                         // warning clear.
-                        lb.IsChecked = (((ValueTyped >> (int)settingOption.GetValue()) & 1) == 1);
+                        lb.IsChecked = (((ValueTyped >> Convert.ToInt32(settingOption.GetValue())) & 1) == 1);
                     }
                 }
                 IsUpdating = false;
@@ -123,7 +124,7 @@ namespace DRANOVIK.DS3.Windows
                 var radToggleButton = (Telerik.WinControls.UI.RadToggleButton)sender;
                 // Only the sender's bit changes. Example: setting position 2 on 0x03 gives 0x07,
                 // and clearing position 1 then gives 0x05.
-                int bitPosition = (int)FindSettingOptionByControl(radToggleButton).GetValue();
+                int bitPosition = Convert.ToInt32(FindSettingOptionByControl(radToggleButton).GetValue());
                 if (radToggleButton.IsChecked)
                     ValueTyped |= (byte)(1 << bitPosition);
                 else

@@ -53,6 +53,7 @@ namespace DRANOVIK.DS3.Windows
             if (Inverter != null)
             {
                 Inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(OnSettingChanged);
+                Disposed += (s, args) => Inverter.SettingChanged -= OnSettingChanged;
                 // setChanged false keeps the initial load from marking the editor as edited. With
                 // no Inverter, the picture boxes stay blank.
                 var settingValue = Inverter.GetSettingValueValue(Setting.ID);
@@ -79,7 +80,7 @@ namespace DRANOVIK.DS3.Windows
                     {
                         var settingOption = Setting.Options.FindByID(option.ID);
                         int dataValue = ValueTyped;
-                        int position = (int)settingOption.GetValue();
+                        int position = Convert.ToInt32(settingOption.GetValue());
                         // The shift and mask yield only 0 or 1. Example: for 0x28 with positions 3
                         // and 5, both bits are set, so both boxes show image 1; for 0x08, the
                         // bit-5 box drops to image 0.

@@ -128,6 +128,7 @@ namespace DRANOVIK.DS3.Windows {
 
             if(this.Inverter != null) {
                 this.Inverter.SettingChanged += new EventHandler<InverterSettingChangedEventArgs>(this.OnSettingChanged);
+                this.Disposed += (s, args) => this.Inverter.SettingChanged -= OnSettingChanged;
                 // The current device value is loaded with setChanged false, so the editor starts
                 // unmarked.
                 object val = this.Inverter.GetSettingValueValue(this.Setting.ID);
@@ -160,9 +161,9 @@ namespace DRANOVIK.DS3.Windows {
         /// Sends the updated inverter setting
         /// </summary>
         protected virtual void SendUpdatedValue() {
-            // Sends nothing unless the user changed the value and AutoUpdate is set. Inverter must
-            // be non-null on this path.
-            if(this.hasChanged && ((IEditorControl)this).AutoUpdate) {
+            // Sends nothing unless the user changed the value, AutoUpdate is set and an inverter
+            // is bound.
+            if(this.hasChanged && ((IEditorControl)this).AutoUpdate && this.Inverter != null) {
                 this.Inverter.UpdateSetting(this.Setting.ID, base.Value, true);
 
                 // Clearing the flag restores the normal colour and prevents a repeat send.
