@@ -134,13 +134,18 @@ namespace DS3.Tests
 			// SetupCountry_Country, SetupScControl_LockVariant; then "**\r\n" and the records, each 11
 			// bytes of its own and per field a validity byte and the value (numbers low byte first).
 			List<byte> bin = new List<byte> { 0x2A, 0x2A, 0, 0, 0, 2, 0x00, 0x05, 3, 0x00, 0x06, 3, 0x01, 0x02, 1, 0x01, 0x06, 2, 0x2A, 0x2A, 0x0D, 0x0A };
+			// The same records with a field that no setting of the type reads (command 0x7E) after the time.
+			List<byte> unknown = new List<byte> { 0x2A, 0x2A, 0, 0, 0, 2, 0x00, 0x05, 3, 0x00, 0x06, 3, 0x7E, 0x7E, 1, 0x01, 0x02, 1, 0x01, 0x06, 2, 0x2A, 0x2A, 0x0D, 0x0A };
 			foreach (byte second in new byte[] { 5, 6 })
 			{
 				bin.AddRange(new byte[] { 0x23, 0x23, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
 				bin.AddRange(new byte[] { 0, 24, 12, 25, 0, 13, 14, second, 0, 6, 0, 0x57, 0x17 });
+				unknown.AddRange(new byte[] { 0x23, 0x23, 0, 0, 0, 0, 0, 0, 0, 0, 0 });
+				unknown.AddRange(new byte[] { 0, 24, 12, 25, 0, 13, 14, second, 0, 0x99, 0, 6, 0, 0x57, 0x17 });
 			}
 			string binFile = Path.Combine(temp, "log.bin");
 			File.WriteAllBytes(binFile, bin.ToArray());
+			File.WriteAllBytes(Path.Combine(temp, "unknown.bin"), unknown.ToArray());
 			IInverterType type = Solivia11kType();
 			// A found inverter of variant 111 leaves the type's ID at that variant's name.
 			type.GetInverterSupport(new InverterIdentification { Variant = 111 });
@@ -157,6 +162,15 @@ namespace DS3.Tests
 				"13:14:05\t6.00\t5975.00", "13:14:06\t6.00\t5975.00"
 			});
 			Assert.Equal(expected, File.ReadAllText(written[0]));
+			Assert.Equal(expected, File.ReadAllText(BinToDatConverterForm.Convert(Path.Combine(temp, "unknown.bin"), inverter, temp).Single()));
+
+			// A row whose time was not read (the default time) is written, not left for ever.
+			InverterSettingValueDictionary row = new InverterSettingValueDictionary();
+			row["GlobalData_Date"] = new InverterSettingValue(new InverterSetting { ID = "GlobalData_Date", DataType = typeof(DateTime) }, new DateTime(2025, 12, 24));
+			row["GlobalData_Time"] = new InverterSettingValue(new InverterSetting { ID = "GlobalData_Time", DataType = typeof(DateTime) }, default(DateTime));
+			System.Threading.Tasks.Task print = System.Threading.Tasks.Task.Run(() => new DRANOVIK.DS3.Core.BinaryParser.DatFilePrinter().CreateDatFile(Path.Combine(temp, "unread.dat"), new List<InverterSettingValueDictionary> { row }, inverter));
+			Assert.True(print.Wait(5000), "CreateDatFile does not end");
+			Assert.True(File.Exists(Path.Combine(temp, "20251224_unread.dat")));
 		}
 
 		[Fact]
