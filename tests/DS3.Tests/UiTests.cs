@@ -96,6 +96,13 @@ namespace DS3.Tests
 				Assert.Equal(new[] { "Grid_MaxVoltage=240" }, inverter.Updates.ToArray());
 				Assert.Equal(1, inverter.StoreCount);
 
+				// Later edits of the one editor are one pending change, which a refresh cancels.
+				Assert.True(form.ExecuteCommand("refreshview", null));
+				max.Value = 241;
+				max.Value = 242;
+				Assert.True(form.ExecuteCommand("refreshview", null));
+				Assert.False(grid.HasChanged);
+
 				// The other page is built when it is activated.
 				ViewTabItem info = pages[1];
 				Assert.False(info.HasBeenActivated);
