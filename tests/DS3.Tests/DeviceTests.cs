@@ -292,6 +292,34 @@ namespace DS3.Tests
 			inverter.LoadSettings(true, false, "GlobalData_SerNr");
 
 			Assert.Equal(DeviceStandIn.FirstSerialNumber, inverter.GetSettingValueValue("GlobalData_SerNr"));
+
+			// A reply that arrives in two TCP segments is read whole: a relay splits the gateway's replies.
+			string relayAddress = DeviceStandIn.GatewayAddress.Replace("127.77.", "127.78.");
+			System.Net.Sockets.TcpListener relay = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Parse(relayAddress), 5550);
+			relay.Start();
+			System.Threading.Tasks.Task.Run(() =>
+			{
+				while (true)
+				{
+					using (System.Net.Sockets.TcpClient client = relay.AcceptTcpClient())
+					using (System.Net.Sockets.TcpClient server = new System.Net.Sockets.TcpClient(DeviceStandIn.GatewayAddress, 5550))
+					{
+						byte[] buffer = new byte[1024];
+						int count = client.GetStream().Read(buffer, 0, buffer.Length);
+						server.GetStream().Write(buffer, 0, count);
+						count = server.GetStream().Read(buffer, 0, buffer.Length);
+						client.GetStream().Write(buffer, 0, 10);
+						System.Threading.Thread.Sleep(100);
+						client.GetStream().Write(buffer, 10, count - 10);
+						System.Threading.Thread.Sleep(100);
+					}
+				}
+			});
+			inverter = Finder(gateway, identification, new ConfigurationValueCollection { { "IpAddress", relayAddress } }).FindInverter(identification);
+			Assert.NotNull(inverter);
+			inverter.LoadSettings(true, false, "GlobalData_SerNr");
+			relay.Stop();
+			Assert.Equal(DeviceStandIn.FirstSerialNumber, inverter.GetSettingValueValue("GlobalData_SerNr"));
 		}
 
 		[Fact]
