@@ -315,8 +315,7 @@ namespace DS3.Tests
 	}
 
 	/// <summary>
-	/// Issue 10, the client's start and close, and the configuration jobs of issue 11 that need no
-	/// device.
+	/// The client's start and close, and the configuration jobs that need no device.
 	/// </summary>
 	public class ClientTests : ClientTestBase
 	{
@@ -481,7 +480,7 @@ namespace DS3.Tests
 	}
 
 	/// <summary>
-	/// The configuration jobs of issue 11 that talk to inverters, against the device stand-in:
+	/// The configuration jobs that talk to inverters, against the device stand-in:
 	/// two inverters at the bus addresses 1 and 3 behind its serial port.
 	/// </summary>
 	public class ClientDeviceTests : ClientTestBase, IClassFixture<DeviceStandIn>

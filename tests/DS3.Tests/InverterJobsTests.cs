@@ -20,7 +20,7 @@ using Xunit;
 namespace DS3.Tests
 {
 	/// <summary>
-	/// The jobs on an open inverter (issue 12) against the device stand-in, through MainForm's
+	/// The jobs on an open inverter against the device stand-in, through MainForm's
 	/// ribbon handlers and the dialogs they open: settings view, send, refresh, undo, EEPROM,
 	/// settings files, snapshot, clock and disconnect. What the inverters hold is read back by
 	/// inverter objects of their own, as a second program would.

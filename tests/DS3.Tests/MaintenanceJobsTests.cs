@@ -95,7 +95,7 @@ namespace DS3.Tests
 	}
 
 	/// <summary>
-	/// The maintenance jobs of issue 13, one test each, through the client's forms as MainForm
+	/// The maintenance jobs, one test each, through the client's forms as MainForm
 	/// constructs and calls them, against the device stand-in. The forms' message boxes are
 	/// answered by subclasses (Yes to every question).
 	/// </summary>
@@ -220,7 +220,7 @@ namespace DS3.Tests
 		#endregion
 
 		/// <summary>
-		/// J15: the firmware zip (update.xml and the Intel HEX image update.bin) is found by the
+		/// The firmware zip (update.xml and the Intel HEX image update.bin) is found by the
 		/// update manager and downloaded to the G4 inverter's image controller by the protocol's
 		/// downloader, block by block, up to the last block the device accepts.
 		/// </summary>
@@ -278,7 +278,7 @@ namespace DS3.Tests
 		}
 
 		/// <summary>
-		/// J17: the error log of the G3 inverter is read line by line through the protocol's
+		/// The error log of the G3 inverter is read line by line through the protocol's
 		/// error log reader; the G4 inverter's logs are the values its type's log details name.
 		/// </summary>
 		[Fact]
@@ -320,7 +320,7 @@ namespace DS3.Tests
 		}
 
 		/// <summary>
-		/// J18: the country setup takes the G3 inverter from production mode into installation
+		/// The country setup takes the G3 inverter from production mode into installation
 		/// mode, then sets the country chosen (confirmed) and normal mode; the automatic setup
 		/// does the same in one go.
 		/// </summary>
@@ -371,7 +371,7 @@ namespace DS3.Tests
 		}
 
 		/// <summary>
-		/// J19: back to production needs the profile "support", which the default registration
+		/// Back to production needs the profile "support", which the default registration
 		/// does not grant; granted, MainForm's three writes put the inverter back into production
 		/// mode without a country.
 		/// </summary>
@@ -407,7 +407,7 @@ namespace DS3.Tests
 		}
 
 		/// <summary>
-		/// J20: the variant form reads the G4 inverter's variant and its variant lock; a lock of
+		/// The variant form reads the G4 inverter's variant and its variant lock; a lock of
 		/// 5975 keeps the variant, an open lock lets the inverter and its registration take the new
 		/// variant over.
 		/// </summary>
@@ -439,7 +439,7 @@ namespace DS3.Tests
 		}
 
 		/// <summary>
-		/// J21: the self test form connects the G3 inverter, starts its self test and follows it
+		/// The self test form connects the G3 inverter, starts its self test and follows it
 		/// in the SelfTestControl until the inverter reports it done (status DISP 6).
 		/// </summary>
 		[Fact]

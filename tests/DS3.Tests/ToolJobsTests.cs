@@ -20,7 +20,7 @@ using Xunit;
 namespace DS3.Tests
 {
 	/// <summary>
-	/// The monitoring and tool jobs of the client (issue 14): recording, solar sensor, bin to dat,
+	/// The monitoring and tool jobs of the client: recording, solar sensor, bin to dat,
 	/// installation, batch and updates, through the classes their forms run.
 	/// </summary>
 	public class ToolJobsTests : IClassFixture<DeviceStandIn>, IDisposable
