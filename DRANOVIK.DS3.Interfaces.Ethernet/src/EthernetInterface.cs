@@ -90,7 +90,7 @@ namespace DRANOVIK.DS3.Interfaces.Ethernet
                 catch (SocketException e)
                 {
                     // Socket errors other than a timeout end the search.
-                    if (e.ErrorCode == 10060)
+                    if (e.ErrorCode == (int)SocketError.TimedOut)
                     {
                         if (timeOutCount == 2)
                         {

@@ -108,7 +108,7 @@ namespace DRANOVIK.DS3.Protocols.Common
 			// leave a null delegate to invoke.
 			EventHandler handler = updateCompleted;
 			if(handler != null)
-				handler(this, (System.EventArgs)e);
+				handler(this, e);
 		}
 		#endregion
 
