@@ -356,10 +356,9 @@ namespace DRANOVIK.DS3.Windows
 							{
 								if (enforce)
 								{
-									// Each visible editor still counted as changed cancels its
+									// Each visible editor that still holds an edit cancels its
 									// pending change, because the reload below overwrites it.
-									if (changedEditors.Remove (editor.Editor))
-										changeCount--;
+									changedEditors.Remove (editor.Editor);
 									if (multiViewTreeView != null && multiViewTreeView.SelectedNode != null)
 									{
 										((Core.Views.View)multiViewTreeView.SelectedNode.Tag).Changed = false;
@@ -371,11 +370,11 @@ namespace DRANOVIK.DS3.Windows
 					}
 				}
 
-				// Called even when no ID is visible; the tab highlight clears only once the
-				// pending change count reaches zero.
+				// Called even when no ID is visible; the tab highlight clears only once no
+				// editor holds a pending change.
 				Inverter.LoadSettings (enforce, visibleIDs.ToArray());
 
-				if (changeCount == 0)
+				if (changedEditors.Count == 0)
 					HasChanged = false;
 
 				if (multiViewTreeView!=null && multiViewTreeView.SelectedNode != null)
@@ -395,7 +394,6 @@ namespace DRANOVIK.DS3.Windows
 					control.StoreValue ();
 				});
 
-				changeCount = 0;
 				changedEditors.Clear ();
 				HasChanged = false;
 			}
@@ -456,22 +454,19 @@ namespace DRANOVIK.DS3.Windows
 			IEditorControl editor = (IEditorControl)sender;
 
 			bool value = editor.HasChanged;
-			// An auto-update editor returning to its unchanged state cancels one pending change;
-			// any other notification adds one, but each editor is counted only once.
+			// An auto-update editor returning to its unchanged state cancels its pending change;
+			// any other notification marks the editor as holding one.
 			if (!value && editor.AutoUpdate)
-			{
-				if (changedEditors.Remove (editor))
-					changeCount--;
-			}
-			else if (changedEditors.Add (editor))
-				changeCount++;
+				changedEditors.Remove (editor);
+			else
+				changedEditors.Add (editor);
 
-			HasChanged = changeCount > 0 ? true : value;
+			HasChanged = changedEditors.Count > 0 ? true : value;
 
 			if (Changed != null)
 				Changed (this, e);
 		}
-		int changeCount;
+		// The editors with a pending change.
 		HashSet<object> changedEditors = new HashSet<object> ();
 
 		public virtual void OnEditorDoubleClick(object sender, EventArgs e)
