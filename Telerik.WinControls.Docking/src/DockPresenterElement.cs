@@ -435,12 +435,7 @@ namespace Telerik.WinControls.Docking
         {
             if (this.list != list)
             {
-                if (this.list != null)
-                {
-                    this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
-                    this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
-                    this.list.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(list_PropertyChanged);
-                }
+                this.DetachList();
                 this.list = list;
                 this.list.LayoutListChanged += new LayoutListEventHandler(list_LayoutListChanged);
                 this.list.ActiveElementChanged += new LayoutListEventHandler(list_ActiveElementChanged);
@@ -692,11 +687,8 @@ namespace Telerik.WinControls.Docking
             }
         }
 
-        /// <summary>
-        /// Unhooks list events before dropping the list, so the old list no longer calls into this
-        /// presenter.
-        /// </summary>
-        public bool Clear()
+        /// <summary>Unhooks the list's events, so the list no longer calls into this presenter.</summary>
+        private void DetachList()
         {
             if (this.list != null)
             {
@@ -704,6 +696,15 @@ namespace Telerik.WinControls.Docking
                 this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
                 this.list.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(list_PropertyChanged);
             }
+        }
+
+        /// <summary>
+        /// Unhooks list events before dropping the list, so the old list no longer calls into this
+        /// presenter.
+        /// </summary>
+        public bool Clear()
+        {
+            this.DetachList();
 
             this.CaptionElement.Text = String.Empty;
 
@@ -830,12 +831,7 @@ namespace Telerik.WinControls.Docking
                 return false;
             }
 
-            if (this.list != null)
-            {
-                this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
-                this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
-                this.list.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(list_PropertyChanged);
-            }
+            this.DetachList();
 
             this.list = list;
 

@@ -27,12 +27,7 @@ namespace Telerik.WinControls.Docking
 			if (disposing)
 			{
 				this.MouseMove -= new MouseEventHandler(DocumentPresenterElement_MouseMove);
-				if (this.list != null)
-				{
-					this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
-					this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
-					this.list.PropertyChanged -= new PropertyChangedEventHandler(list_PropertyChanged);
-				}
+				this.DetachList();
 				if (this.manager != null)
 				{
 					this.manager.DockingStateChanged -= new DockingChangedEventHandler(manager_DockingStateChanged);
@@ -661,12 +656,7 @@ namespace Telerik.WinControls.Docking
 		{
 			if (this.list != list)
 			{
-				if (this.list != null)
-				{
-					this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
-					this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
-					this.list.PropertyChanged -= new PropertyChangedEventHandler(list_PropertyChanged);
-				}
+				this.DetachList();
 				this.list = list;
 				this.list.LayoutListChanged += new LayoutListEventHandler(list_LayoutListChanged);
 				this.list.ActiveElementChanged += new LayoutListEventHandler(list_ActiveElementChanged);
@@ -850,11 +840,8 @@ namespace Telerik.WinControls.Docking
 			}
 		}
 
-		/// <summary>
-		/// Handlers are detached before the list reference is dropped, so events from the old list
-		/// no longer reach this presenter.
-		/// </summary>
-		public bool Clear()
+		/// <summary>Unhooks the list's events, so the list no longer calls into this presenter.</summary>
+		private void DetachList()
 		{
 			if (this.list != null)
 			{
@@ -862,6 +849,15 @@ namespace Telerik.WinControls.Docking
 				this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
 				this.list.PropertyChanged -= new PropertyChangedEventHandler(list_PropertyChanged);
 			}
+		}
+
+		/// <summary>
+		/// Handlers are detached before the list reference is dropped, so events from the old list
+		/// no longer reach this presenter.
+		/// </summary>
+		public bool Clear()
+		{
+			this.DetachList();
 
 			if (this.manager != null)
 			{
@@ -958,12 +954,7 @@ namespace Telerik.WinControls.Docking
 			{
 				return false;
 			}
-			if (this.list != null)
-			{
-				this.list.LayoutListChanged -= new LayoutListEventHandler(list_LayoutListChanged);
-				this.list.ActiveElementChanged -= new LayoutListEventHandler(list_ActiveElementChanged);
-				this.list.PropertyChanged -= new PropertyChangedEventHandler(list_PropertyChanged);
-			}
+			this.DetachList();
 			this.list = list;
 			if (this.list != null)
 			{
