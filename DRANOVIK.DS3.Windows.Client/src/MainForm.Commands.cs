@@ -103,7 +103,7 @@ namespace DRANOVIK.DS3.Windows.Client
                     igRegistration.Childs.ForEach(a => a.Disconnect());
                 }
 
-                if (registration.Inverter.Status != InverterStatus.Disconnected && registration.Inverter.Status != InverterStatus.ConnectedWithSetup && registration.Inverter.Status != InverterStatus.Connected)
+                if (registration.Inverter.Status != InverterStatus.Disconnected)
                 {
                     registration.Disconnect();
                 }
@@ -510,7 +510,7 @@ namespace DRANOVIK.DS3.Windows.Client
         {
             IInverterRegistration registration = ConnectSelected();
 
-            FirmwareDownloadForm form = new FirmwareDownloadForm(registration) { IsRecovery = true };
+            FirmwareDownloadForm form = new FirmwareDownloadForm(registration);
             form.ShowDialog();
         }
 
@@ -518,7 +518,7 @@ namespace DRANOVIK.DS3.Windows.Client
         {
             IInverterRegistration registration = ConnectSelected();
 
-            FirmwareDownloadForm form = new FirmwareDownloadForm(registration);
+            FirmwareDownloadForm form = new FirmwareDownloadForm(registration) { IsRecovery = true };
             form.ShowDialog();
         }
 

@@ -79,8 +79,8 @@ namespace DRANOVIK.DS3.Windows.Client
 
                     IInverterManager inverterManager = Context.Get<IInverterManager>();
                     inverterManager.InitializeInverterRegistration(solarSensorRegistration);
-                    // The sensor is connected here even if the later dialog is declined, in which
-                    // case it is not added to any recorder.
+                    // The sensor is connected here; when no recorder takes it, it is disconnected
+                    // again below.
                     solarSensorRegistration.Connect();
 
                 }
@@ -165,9 +165,10 @@ namespace DRANOVIK.DS3.Windows.Client
                     // on index -1.
                     if ((correspondingDatFileRecorder.Inverters[correspondingDatFileRecorder.Inverters.Count - 1].Identification.PartNumber) == "SolarSensor")
                     {
-                        // The old sensor is dropped before a restart so the freshly connected one,
-                        // if any, replaces it. With no sensor now, recording continues with the
-                        // inverter alone once the user confirms.
+                        // The old sensor is disconnected and dropped before a restart so the
+                        // freshly connected one, if any, replaces it. With no sensor now, recording
+                        // continues with the inverter alone once the user confirms.
+                        correspondingDatFileRecorder.Inverters[correspondingDatFileRecorder.Inverters.Count - 1].Disconnect();
                         correspondingDatFileRecorder.Inverters.RemoveAt(correspondingDatFileRecorder.Inverters.Count - 1);
                         if (solarSensorRegistration != null)
                         {
@@ -198,6 +199,9 @@ namespace DRANOVIK.DS3.Windows.Client
 
 
                 }
+
+                if (solarSensorRegistration != null && (correspondingDatFileRecorder == null || !correspondingDatFileRecorder.Inverters.Contains(solarSensorRegistration.Inverter)))
+                    solarSensorRegistration.Disconnect();
             }
             else
             {

@@ -40,6 +40,8 @@ namespace DRANOVIK.DS3.Windows
 
         public bool AutoUpdate { get; set; }
 
+        public bool IsUpdating { get; set; }
+
         public DateEditor()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
@@ -56,8 +58,8 @@ namespace DRANOVIK.DS3.Windows
             StringLengthConstraint constraint = Setting.Constraint as StringLengthConstraint;
             if (constraint != null)
                 MaxLength = constraint.Maximum;
-            // Attached before the initial value is set, so loading a value also raises
-            // TextChanged, which marks the editor changed and notifies listeners.
+            // Attached before the initial value is set; IsUpdating keeps a loaded value from
+            // counting as an edit.
             TextChanged += new EventHandler(OnTextChanged);
 
             if (Inverter != null)
@@ -77,7 +79,9 @@ namespace DRANOVIK.DS3.Windows
                 HasChanged = setChanged;
                 // Day and month have no leading zeros, e.g. 5 March 2021 becomes "5.3.2021". The
                 // value must be a DateTime, otherwise the cast throws.
+                IsUpdating = true;
                 Text = string.Format("{0}.{1}.{2}", ((DateTime)value).Day, ((DateTime)value).Month, ((DateTime)value).Year);
+                IsUpdating = false;
             }
             else
                 BackColor = Color.Red;
@@ -105,6 +109,8 @@ namespace DRANOVIK.DS3.Windows
 
         protected virtual void OnTextChanged(object sender, EventArgs e)
         {
+            if (IsUpdating)
+                return;
             HasChanged = true;
             if (EditorValueChanged != null)
                 EditorValueChanged(this, EventArgs.Empty);

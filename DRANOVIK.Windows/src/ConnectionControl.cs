@@ -214,6 +214,7 @@ namespace DRANOVIK.Windows
 			{
 				// The combo Text is used; for these items it equals the Name, e.g. "19200".
 				this.BaudRate = ((RadComboBox)sender).Text;
+				currentConfigurationValueCollection = null;
 				SaveSettings( );
 			}
 		}
@@ -241,8 +242,7 @@ namespace DRANOVIK.Windows
 		{
 			get
 			{
-				// Built on first read and then reused, so it keeps the baud rate current at that
-				// moment.
+				// Built on first read and then reused until the baud rate changes.
 				if ( currentConfigurationValueCollection == null )
 				{
 					currentConfigurationValueCollection = new ConfigurationValueCollection

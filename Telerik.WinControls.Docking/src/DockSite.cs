@@ -1768,7 +1768,7 @@ namespace Telerik.WinControls.Docking
             this.SuspendLayout();
 
             // Removing a document shrinks Controls, so i is stepped back. Hiding keeps the
-            // control, so the index moves on.
+            // control, as does a removal that a StateChanging handler cancels, so the index moves on.
             for (int i = 0; i < this.Controls.Count; i++)
             {
                 IDockable d = this.Controls[i] as IDockable;
@@ -1792,7 +1792,7 @@ namespace Telerik.WinControls.Docking
                         if (d.DockType == DockType.Document)
                         {
                             this.Remove(d);
-                            i--;
+                            if (!this.Controls.Contains((Control)d)) i--;
                         }
                         else if (d.DockType == DockType.ToolWindow)
                         {
@@ -2132,9 +2132,9 @@ namespace Telerik.WinControls.Docking
                 {
                     right = host.Left;
                 }
-                else if (node.Left == null)
+                else if (host.Left == null)
                 {
-                    right = node.Right;
+                    right = host.Right;
                 }
                 else
                 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Telerik.WinControls.Docking;
 using Xunit;
@@ -91,6 +92,20 @@ namespace DS3.Tests
 				Assert.True(tree.Right <= document.Left, tree + " left of " + document);
 				Assert.Equal(manager.Right, document.Right);
 				Assert.Equal(document.Location, docked.ScreenBounds(docked.First).Location);
+
+				// A floating group docked back onto the site (a drag of its caption) keeps what the site held.
+				DockSite site = (DockSite)docked.Manager.PrimarySite;
+				DockPanel other = new DockPanel { Text = "Other" };
+				BinaryNode<LayoutList> group = new BinaryNode<LayoutList> { Value = new LayoutList() };
+				group.Value.Add(other);
+				typeof(DockSite).GetMethod("SetDock", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(BinaryNode<LayoutList>), typeof(DockPosition) }, null)
+					.Invoke(site, new object[] { group, DockPosition.Right });
+				Func<BinaryNode<LayoutList>, IEnumerable<IDockable>> held = null;
+				held = n => n == null ? Enumerable.Empty<IDockable>() : (n.IsLeaf ? n.Value.Cast<IDockable>() : held(n.Left).Concat(held(n.Right)));
+				IDockable[] layout = held((BinaryNode<LayoutList>)site.SaveState()).ToArray();
+				Assert.Contains(docked.Panel, layout);
+				Assert.Contains(docked.Second, layout);
+				Assert.Contains(other, layout);
 			}
 		}
 
@@ -122,6 +137,15 @@ namespace DS3.Tests
 				Assert.Equal(new IDockable[] { docked.Second }, manager.Documents.Cast<IDockable>());
 				Assert.Null(docked.First.Parent);
 				Assert.Same(docked.Second, manager.ActiveDocument);
+
+				// A handler that keeps a document open is asked once; closing all goes on past it.
+				List<IDockable> asked = new List<IDockable>();
+				DockingChangingEventHandler keep = (sender, e) => { e.Cancel = !asked.Contains(e.DockObject); asked.Add(e.DockObject); };
+				manager.DockingStateChanging += keep;
+				manager.CloseAllDocuments();
+				manager.DockingStateChanging -= keep;
+				Assert.Equal(new IDockable[] { docked.Second }, asked);
+				Assert.Equal(new IDockable[] { docked.Second }, manager.Documents.Cast<IDockable>());
 
 				manager.CloseAllDocuments();
 				Assert.Empty(manager.Documents.Cast<IDockable>());

@@ -378,6 +378,38 @@ namespace DS3.Tests
 			Select("[3]");
 			Select("[1]");
 			Assert.True(Field<RadButtonElement>(Window, "BE_Home_SelectionShow").Enabled);
+
+			// The selection's disconnect, which the automatic setup runs, closes a connected inverter too.
+			registration.Inverter.SetStatus(InverterStatus.Connected);
+			Call(Window, "DisconnectSelected");
+			Assert.Equal(InverterStatus.Disconnected, registration.Inverter.Status);
+
+			// Stopping a recording that never started leaves no sensor on the port.
+			Call(Window, "ConnectSelected");
+			SolarSensorForm.Store(registration.Configuration, registration.Inverter.Port, "7017", DeviceStandIn.SensorAddress, 3, 1200);
+			Window.GetType().GetField("settingsToBeRecorded", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Window, "supportRecord");
+			PropertyInfo users = connection.GetType().GetProperty("UsageCount", BindingFlags.Instance | BindingFlags.NonPublic);
+			int before = (int)users.GetValue(connection, null);
+			Call(Window, "Record", true);
+			Assert.Equal(before, (int)users.GetValue(connection, null));
+			SolarSensorForm.Remove(registration.Configuration);
+
+			// The firmware update button offers the updates for the inverter, not a recovery download.
+			Select("[1]");
+			Click("BE_Home_SelectionFirmwareUpdate", delegate
+			{
+				FirmwareDownloadForm form = Dialog<FirmwareDownloadForm>();
+				if (form == null)
+				{
+					return false;
+				}
+				Assert.False(form.IsRecovery);
+				foreach (Form dialog in Dialogs())
+				{
+					dialog.DialogResult = DialogResult.Cancel;
+				}
+				return true;
+			});
 		}
 	}
 }

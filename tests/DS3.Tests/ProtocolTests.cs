@@ -260,6 +260,21 @@ namespace DS3.Tests
 			ushort crc = Crc16(Bytes(0, 44));
 			Assert.Equal(new byte[] { (byte)crc, (byte)(crc >> 8), 0xA5, 0xFF }, image.Blocks[1].Data.Skip(12).Take(4).ToArray());
 			Assert.Equal(Bytes(34, 10), image.RevisionBytes);
+
+			// A first record that starts inside its block, and a last one that overflows it.
+			image = FirmwareImage.FromIntelHexFile(0, 1, IntelHexFile.Parse(string.Join("\n",
+				HexRecord(0x00, 0x0004, Bytes(4, 20)), HexRecord(0x00, 0x0018, Bytes(24, 16)), ":00000001FF")));
+			Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF }.Concat(Bytes(4, 28)).ToArray(), image.Blocks[0].Data);
+			crc = Crc16(image.Blocks[0].Data.Concat(Bytes(32, 8)));
+			Assert.Equal(Bytes(32, 8).Concat(new byte[] { (byte)crc, (byte)(crc >> 8), 0xA5, 0xFF }).ToArray(), image.Blocks[1].Data.Take(12).ToArray());
+			Assert.Equal(Bytes(30, 10), image.RevisionBytes);
+
+			// A short last record inside the block: the revision is the 10 bytes up to its end.
+			image = FirmwareImage.FromIntelHexFile(0, 1, IntelHexFile.Parse(string.Join("\n",
+				HexRecord(0x00, 0x0000, Bytes(0, 16)), HexRecord(0x00, 0x0010, Bytes(16, 4)), ":00000001FF")));
+			Assert.Equal(Bytes(10, 10), image.RevisionBytes);
+			crc = Crc16(Bytes(0, 20));
+			Assert.Equal(new byte[] { (byte)crc, (byte)(crc >> 8), 0xA5 }, image.Blocks.Single().Data.Skip(20).Take(3).ToArray());
 		}
 
 		[Fact]

@@ -110,6 +110,15 @@ namespace DS3.Tests
 				IViewEditorControl text = Assert.Single(info.GetEditorControls());
 				Assert.Equal("abc", Assert.IsType<StringEditor>(text.Editor).Text);
 			}
+
+			// A date shown from the inverter is no edit, so storing does not write it back.
+			inverter.Values["GlobalData_Date"] = new DateTime(2025, 3, 5);
+			using (DateEditor date = new DateEditor())
+			{
+				date.InitializeEditor(inverter, new InverterSetting { ID = "GlobalData_Date" }, null);
+				Assert.Equal("5.3.2025", date.Text);
+				Assert.False(date.HasChanged);
+			}
 		}
 
 		[Fact]
@@ -133,6 +142,13 @@ namespace DS3.Tests
 				Assert.Same(rs232, connection.Interface);
 				Assert.Equal(expected, ports.Items.Cast<RadComboBoxItem>().Select(i => i.Text).ToArray());
 				Assert.Equal(expected, ports.Items.Cast<RadComboBoxItem>().Select(i => ((IPort)i.Tag).Name).ToArray());
+
+				// The search's connection settings follow the baud rate picked last.
+				RadComboBox baudRates = (RadComboBox)connection.Controls.Find("CB_BaudRate", true).Single();
+				baudRates.SelectedItem = baudRates.Items["9600"];
+				Assert.Equal("9600", connection.ConfigurationValueCollection.Get("RS232_BaudRate", ""));
+				baudRates.SelectedItem = baudRates.Items["19200"];
+				Assert.Equal("19200", connection.ConfigurationValueCollection.Get("RS232_BaudRate", ""));
 			}
 		}
 

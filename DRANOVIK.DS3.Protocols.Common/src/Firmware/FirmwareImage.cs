@@ -59,6 +59,22 @@ namespace DRANOVIK.DS3.Protocols.Common.Firmware {
 					var blockNumber = FirmwareImageBlock.GetBlockNumber(
 						linearAddress, dataRecord.LOAD_OFFSET, 0, wordSize);
 
+					// Get number of bytes to insert
+					numDataBytes = dataRecord.DATA.Length;
+
+					// Get the block offset
+					blockOffset = FirmwareImageBlock.GetBlockOffset(dataRecord.LOAD_OFFSET, wordSize);
+					// The offset is converted from words to bytes. For example, a word offset
+					// of 4 with wordSize 2 becomes byte 8.
+					blockOffset = (ushort)(blockOffset * wordSize);
+
+					// Record the end of the data in the HEX record in this block...
+					blockTotalOffset = (ushort)(blockOffset + numDataBytes);
+					// The end offset is scaled by wordSize again and divided back before use.
+					// For example, offset 8 plus 16 bytes gives 24, stored as 48, and 48 / 2 =
+					// 24 for the CRC length.
+					blockTotalOffset = (ushort)(blockTotalOffset * wordSize);
+
 					// Need the following in case we're starting to fill in blocks
 					// of a bootloader that only fills in part of one
 					// hex record and puts its part into a later block. In this case
@@ -76,22 +92,6 @@ namespace DRANOVIK.DS3.Protocols.Common.Firmware {
 							blockList.Blocks.Add(block);
 						}
 
-						// Get number of bytes to insert
-						numDataBytes = dataRecord.DATA.Length;
-
-						// Get the block offset
-						blockOffset = FirmwareImageBlock.GetBlockOffset(dataRecord.LOAD_OFFSET, wordSize);
-						// The offset is converted from words to bytes. For example, a word offset
-						// of 4 with wordSize 2 becomes byte 8.
-						blockOffset = (ushort)(blockOffset * wordSize);
-
-						// Record the end of the data in the HEX record in this block...
-						blockTotalOffset = (ushort)(blockOffset + numDataBytes);
-						// The end offset is scaled by wordSize again and divided back before use.
-						// For example, offset 8 plus 16 bytes gives 24, stored as 48, and 48 / 2 =
-						// 24 for the CRC length.
-						blockTotalOffset = (ushort)(blockTotalOffset * wordSize);
-
 						if (blockNumber == block.BlockNumber) {
 							// The data belongs to that block for sure...
 							if ((blockOffset + numDataBytes) > BlockSize) {
@@ -107,6 +107,8 @@ namespace DRANOVIK.DS3.Protocols.Common.Firmware {
 								// Create a new block and fill it in
 								recordAddress = 0;
 								numDataBytes = data2.Length;
+								blockOffset = 0;
+								blockTotalOffset = (ushort)(numDataBytes * wordSize);
 
 								// The overflow goes into the next block. That block's number is
 								// taken from the current block, not from the record address.
@@ -173,19 +175,19 @@ namespace DRANOVIK.DS3.Protocols.Common.Firmware {
 
 			// Find out what to do with the revision bytes
 			byte[] revBytes = new byte[10];
-			// The 10 revision bytes are the last 10 data bytes of the final data record. This
-			// depends on block, blockOffset and numDataBytes still holding the values from that
-			// record.
-			if (numDataBytes >= 10) {
+			// The 10 revision bytes are the last 10 data bytes, up to the end of the final data
+			// record. This depends on block, blockOffset and numDataBytes still holding the values
+			// from that record.
+			if (blockOffset + numDataBytes >= 10) {
 				System.Buffer.BlockCopy(block.Data, blockOffset + (numDataBytes - 10), revBytes, 0, 10);
 			} else {
 				// We have to get the rest from the last block in that hex file
-				int secondLast = 10 - numDataBytes;
-				int last = numDataBytes;
+				int secondLast = 10 - (blockOffset + numDataBytes);
+				int last = blockOffset + numDataBytes;
 
-				// If the last record gave fewer than 10 bytes, the rest are taken from the tail of
-				// the block before it. For example, with 4 bytes left, 6 come from bytes 26 to 31
-				// of the previous block and 4 from the last block.
+				// If the last block holds fewer than 10 bytes up to the end of the record, the rest
+				// are taken from the tail of the block before it. For example, with 4 bytes, 6 come
+				// from bytes 26 to 31 of the previous block and 4 from the last block.
 				var lastTwo = image.Blocks[image.Blocks.Count - 2].Data;
 				var lastOne = image.Blocks[image.Blocks.Count - 1].Data;
 
