@@ -178,12 +178,12 @@ namespace DRANOVIK.DS3.Protocols.Common.Firmware {
 			// The 10 revision bytes are the last 10 data bytes, up to the end of the final data
 			// record. This depends on block, blockOffset and numDataBytes still holding the values
 			// from that record.
-			if (blockOffset + numDataBytes >= 10) {
-				System.Buffer.BlockCopy(block.Data, blockOffset + (numDataBytes - 10), revBytes, 0, 10);
+			int last = blockOffset + numDataBytes;
+			if (last >= 10) {
+				System.Buffer.BlockCopy(block.Data, last - 10, revBytes, 0, 10);
 			} else {
 				// We have to get the rest from the last block in that hex file
-				int secondLast = 10 - (blockOffset + numDataBytes);
-				int last = blockOffset + numDataBytes;
+				int secondLast = 10 - last;
 
 				// If the last block holds fewer than 10 bytes up to the end of the record, the rest
 				// are taken from the tail of the block before it. For example, with 4 bytes, 6 come
